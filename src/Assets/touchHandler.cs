@@ -643,4 +643,99 @@ public partial class touchHandler : MonoBehaviour
     private int nextCheck = 10;
 
     private int[] FilterData = new int[3];
+
+    // scene objects and the scripts Start takes from them
+    public GameObject saveScript, itemdata, pricedata, namez, Jackpot, coinflipScript, adsHandler;
+    public swipeList swipeScript;
+    saveData sScript;
+    itemsDatabase2 itemz;
+    prices pricez;
+    JackpotScript jackpotScript;
+    names namesScript;
+    CoinflipScript cScr;
+
+    // sounds
+    public GameObject bclick, beep, lose, coin, swoosh, no, sell, brollover, crateopen, cratescroll, crateselect, pagescroll;
+    public AudioSource bclick1, beep1, lose1, coin1, swoosh1, no1, sell1, brollover1, crateopen1, cratescroll1, crateselect1, pagescroll1;
+    public GameObject unbox1, unbox2, unbox3, unbox4, unbox5, unbox6;
+
+    // header, menu and notifications
+    public GameObject CasesText, InventoryText, ContractsText, JackpotText, HeaderPointer, headerPointer, cameraa;
+    TextMesh CasesTextMesh, InventoryTextMesh, ContractsTextMesh, JackpotTextMesh;
+    BoxCollider2D CasesTextCollider, InventoryTextCollider, ContractsTextCollider, JackpotTextCollider;
+    SpriteRenderer HeaderPointerRenderer;
+    public GameObject HeaderMain, HeaderProfile, Page2, Page4, GamblingMenu, JackpotCoinflip, casesBackground, WelcomeScreen;
+    public GameObject Notification, NotificationBackground, RewardMain, AdBreak, AdX;
+    public TextMesh RewardNumber, RankupText;
+    public SpriteRenderer RankupIcon, startFade;
+
+    // case opening and the win screens
+    public GameObject selectCase, spinWheel, fade, selectCaseStar, caseInfoText, containerInfo, caseicon, keyicon, dropStrip, possibledrops;
+    public GameObject startButtonGray, startButtonText, startButtonTextShadow;
+    public SpriteRenderer selectCaseIconHighlight;
+    BoxCollider2D[] spincolliders;
+    public GameObject winScreen, winPic, winWorn, winWornShadow, winFooter, winFooterShadow, winScreenHeader, winScreenFooter, bigSeal, smallSeal, pSparkles;
+    public GameObject cWinScreen, cwinPic, cwinWorn, cwinWornShadow, cwinFooter, cwinFooterShadow, cwinScreenHeader, cwinScreenFooter, cbigSeal, csmallSeal, cpSparkles;
+    public int currentCase;
+    public int itemsamount;
+    public bool spinning;
+    public int snd, oldsnd;
+
+    // inventory
+    public GameObject InventoryTiles, InventoryDetails, InventoryInfoText, FadeLeft, FadeRight, PageText, ItemsText;
+    public GameObject InvSellCantSell, InvSellGem, InvSellGray, InvSellText;
+    public GameObject FilterQuality, FilterQuality1, FilterQuality2, FilterQualityText, FilterQualityText1, FilterQualityText2;
+    TextMesh FilterText, FilterText1, FilterText2;
+    public TextMesh InvValue, InvBalanceText, InvSellNumber, ItemName, CaseName, QualityText, TypeText, PriceText;
+    public SpriteRenderer ItemPicture, ItemStripe;
+    public int currentPage;
+    public int selectedItem = -1;
+    public int currentItemGemPrice;
+    public int FilterOpened;
+
+    // contracts
+    public GameObject ContractMenu, ContractInventory, ContractTiles, ContractFadeLeft, ContractFadeRight, ContractMiddleGray;
+    public GameObject ConInvInfoText, ContractsInfoText, cButtonLeftGray, cButtonRightGray;
+    public int ccurrentPage;
+    public bool ContractActive;
+    public int contractQuality;
+    public bool contractStatTrak;
+
+    // roulette, jackpot and coinflip
+    public GameObject Coinflip, RouletteMain, RouletteWheel, RouletteResult, RouletteResultGem;
+    public GameObject RouletteBalanceGem, RouletteBetGem, RouletteRedGem, RouletteGreenGem, RouletteBlackGem;
+    public GameObject RouletteBackGray, RouletteBetGray, RouletteSpinGray;
+    public TextMesh RouletteBalanceNumber, RouletteBetText, RouletteRedBet, RouletteGreenBet, RouletteBlackBet;
+    public TextMesh RouletteResultText, RouletteResultNumber, RouletteSpinText;
+    public SpriteRenderer RouletteResultFade;
+    public ParticleSystem RouletteFlyingGems;
+    ParticleSystem.EmissionModule RouletteFlyingGemsEmission;
+    TextSize RouletteFont40, RouletteFont30;
+    public int currentBet, currentBetRed, currentBetGreen, currentBetBlack;
+    public int lockedBetRed, lockedBetGreen, lockedBetBlack;
+    public bool rouletteSpinning;
+    public int rouletteResultState;
+    public int roulettesnd, rouletteoldsnd;
+    public bool jackpotSpinning;
+    public int casinoMode;
+    public Tween changeColorTween;
+
+    // shop
+    public GameObject ShopMenu, WeaponShop, SpecialShop, KnivesShop, ShopSkin, ShopSkinTiles, ShopSkinBalanceGem;
+    public GameObject ChangeShopPageLeft, ChangeShopPageRight, ShopBuy, ShopBlock, ShopBlockLevel, BuyConfirm, BuyConfirmTextGem;
+    public TextMesh WeaponsLabel, SpecialLabel, KnivesLabel, ShopSkinCollectionText, ShopSkinBalanceNumber, ShopBuySkinBalanceNumber;
+    public TextMesh BuyConfirmText, BuyConfirmBalanceNumber, BuyConfirmPriceNumber, BuyConfirmNewBalanceNumber;
+    public int ShopSkinPage;
+
+    // profile, stats and collection
+    public GameObject ProfilePage, StatsPage, RanksPage, StatsMain, SkinsTab, CasesTab, GamblingTab, AvatarTiles, CollectionPage;
+    public GameObject OptionsPointer, XPBar;
+    public TextMesh PlayerName, RankText, XPText, ChangeNickname, ChangeNicknameTip, LabelSkins, LabelCases, LabelGambling;
+    public SpriteRenderer PlayerAvatar, RankIcon;
+    public int Avatarpage;
+    public int profileSource;
+    public TouchScreenKeyboard nicknamekeyboard;
+    public bool keyboardOn, keyboardOnBet;
+    public string nicknametemp = string.Empty;
+    public bool AdBreakCloseable;
 }
