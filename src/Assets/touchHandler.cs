@@ -668,6 +668,7 @@ public partial class touchHandler : MonoBehaviour
     public GameObject Notification, NotificationBackground, RewardMain, AdBreak, AdX;
     public TextMesh RewardNumber, RankupText;
     public SpriteRenderer RankupIcon, startFade;
+    public ParticleSystem RankupParticle;
 
     // case opening and the win screens
     public GameObject selectCase, spinWheel, fade, selectCaseStar, caseInfoText, containerInfo, caseicon, keyicon, dropStrip, possibledrops;
