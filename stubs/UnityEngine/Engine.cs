@@ -22,6 +22,12 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            // As when Unity unloads a scene, the dropped objects compare equal to null.
+            foreach (GameObject g in all)
+            {
+                g.destroyed = true;
+                g.components.ForEach(c => c.destroyed = true);
+            }
             all.Clear();
             pendingDestroy.Clear();
             Errors.Clear();
