@@ -17,9 +17,14 @@ namespace DG.Tweening
             return Make(null, getter, setter, s => endValue, duration, (a, b, p) => (int)Math.Round(a + (b - a) * (double)p));
         }
 
-        public static Tween To(Func<Color> getter, Action<Color> setter, Color endValue, float duration)
+        public static Tween To(Func<float> getter, Action<float> setter, float endValue, float duration)
         {
             return Make(null, getter, setter, s => endValue, duration, Lerp);
+        }
+
+        public static Tween To(Func<Color> getter, Action<Color> setter, Color endValue, float duration)
+        {
+            return Make(null, getter, setter, s => endValue, duration, Color.LerpUnclamped);
         }
 
         public static Tween To(Action<float> setter, float startValue, float endValue, float duration)
@@ -43,26 +48,27 @@ namespace DG.Tweening
 
         internal static float Lerp(float a, float b, float p) { return a + (b - a) * p; }
 
-        internal static Color Lerp(Color a, Color b, float p)
-        {
-            return new Color(Lerp(a.r, b.r, p), Lerp(a.g, b.g, p), Lerp(a.b, b.b, p), Lerp(a.a, b.a, p));
-        }
-
-        internal static Vector3 Lerp(Vector3 a, Vector3 b, float p)
-        {
-            return new Vector3(Lerp(a.x, b.x, p), Lerp(a.y, b.y, p), Lerp(a.z, b.z, p));
-        }
-
         internal static void Kill(object target)
         {
             foreach (Tween t in tweens)
                 if (t.target == target) t.killed = true;
         }
 
+        // As DOTween's safe mode: an exception in one tween's callback is logged and the other tweens go on.
         internal static void Update(float dt)
         {
             foreach (Tween t in tweens.ToArray())
-                if (!t.killed) t.Advance(dt);
+            {
+                try
+                {
+                    if (!t.killed) t.Advance(dt);
+                }
+                catch (Exception e)
+                {
+                    Engine.Errors.Add(e);
+                    Debug.LogException(e);
+                }
+            }
             tweens.RemoveAll(t => t.killed);
         }
     }

@@ -14,7 +14,7 @@ namespace DG.Tweening
 
         static Tween Vector(Transform t, Func<Vector3> get, Action<Vector3> set, Func<Vector3, Vector3> end, float duration)
         {
-            return DOTween.Make(t, get, set, end, duration, DOTween.Lerp);
+            return DOTween.Make(t, get, set, end, duration, Vector3.LerpUnclamped);
         }
 
         public static Tween DOMoveX(this Transform t, float endValue, float duration)
@@ -47,10 +47,10 @@ namespace DG.Tweening
             return Single(t, () => t.localScale.y, y => t.localScale = new Vector3(t.localScale.x, y, t.localScale.z), endValue, duration);
         }
 
-        // Adds endValue (degrees) to the rotation about the world axes, for the z-only turns the scripts make.
+        // Turns the rotation further by endValue (degrees) about the world axes (the scripts' only mode).
         public static Tween DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode)
         {
-            return Vector(t, () => t.eulerAngles, v => t.eulerAngles = v, s => new Vector3(s.x + endValue.x, s.y + endValue.y, s.z + endValue.z), duration);
+            return DOTween.Make(t, () => t.rotation, q => t.rotation = q, s => Quaternion.Euler(endValue) * s, duration, (a, b, p) => Quaternion.Euler(endValue * p) * a);
         }
 
         // Turns each angle the short way (within 180 degrees) to endValue.
@@ -73,7 +73,7 @@ namespace DG.Tweening
 
         public static Tween DOColor(this SpriteRenderer r, Color endValue, float duration)
         {
-            return DOTween.Make(r, () => r.color, c => r.color = c, s => endValue, duration, DOTween.Lerp);
+            return DOTween.Make(r, () => r.color, c => r.color = c, s => endValue, duration, Color.LerpUnclamped);
         }
 
         public static Tween DOOrthoSize(this Camera c, float endValue, float duration)
