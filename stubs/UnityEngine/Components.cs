@@ -52,6 +52,7 @@ namespace UnityEngine
         public Color color = Color.white;
         public float characterSize = 1f;
         public int fontSize;
+        public FontStyle fontStyle;
         public Font font = new Font();
     }
 

@@ -1,6 +1,9 @@
 using UnityEngine;
 using Xunit;
 
+// The engine stand-in is one static world: tests take turns.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 // The project's own scripts, started on the stand-ins as the engine starts a scene.
 public class StartTests
 {
