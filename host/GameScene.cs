@@ -3,7 +3,6 @@
 // for each object a tap can reach) and starts it, as Unity loads the scene on the phone. Every other reference is
 // left to Engine.StartScene, which fills it with a blank object named after the field.
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -52,7 +51,6 @@ public static class GameScene
     public static GameObject Build(string saveFolder)
     {
         Engine.Reset();
-        Directory.CreateDirectory(saveFolder);
         Application.persistentDataPath = saveFolder;
         row = 0;
 
@@ -236,7 +234,7 @@ public static class GameScene
     static GameObject Make(string name, GameObject parent = null, params string[] children)
     {
         GameObject g = new GameObject(name);
-        g.transform.SetParent(parent ? parent.transform : null);
+        g.transform.SetParent(parent ? parent.transform : null, false);
         foreach (string child in children)
         {
             Make(child, g);

@@ -1,0 +1,36 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// A game started as the host starts it (GameScene), on a save folder of its own and a fixed random seed, and played
+// as a player plays it: taps by name, typing, waiting. Tests of every job reuse it.
+public class Play
+{
+    public readonly string SaveFolder;
+    public readonly touchHandler Handler;
+    readonly int seed;
+
+    public Play(int seed = 1, string saveFolder = null)
+    {
+        this.seed = seed;
+        SaveFolder = saveFolder ?? Path.Combine(Path.GetTempPath(), "casesim-" + Path.GetRandomFileName());
+        Random.InitState(seed);
+        Handler = GameScene.Build(SaveFolder).GetComponent<touchHandler>();
+        Wait(2f); // past the opening fade and zoom
+    }
+
+    public saveData Save => Handler.saveScript.GetComponent<saveData>();
+
+    // The game stopped and started again on the same save.
+    public Play Restart() => new Play(seed, SaveFolder);
+
+    public void Tap(string name) => Assert.True(GameScene.Tap(name), "no active object " + name);
+    public void Tap(string tag, string name) => Assert.True(GameScene.Tap(name, tag), "no active object " + tag + " " + name);
+    public void Type(string text) => Assert.True(GameScene.Type(text), "no keyboard open");
+    public void Wait(float seconds) => Engine.Run(seconds);
+
+    // The text on screen of the active object of that name (under that parent).
+    public string Text(string name, string parent = null) =>
+        GameScene.Texts().First(t => t.name == name && (parent == null || t.transform.parent && t.transform.parent.name == parent)).text;
+}
