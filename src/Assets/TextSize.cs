@@ -16,7 +16,7 @@ public class TextSize {
 		foreach (char c in s)
 		{
 			CharacterInfo info;
-			if (textMesh.font.GetCharacterInfo(c, out info, textMesh.fontSize, textMesh.fontStyle))
+			if (textMesh.font.GetCharacterInfo(c, out info, textMesh.fontSize))
 			{
 				width += info.advance;
 			}

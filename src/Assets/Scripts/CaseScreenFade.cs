@@ -37,12 +37,11 @@ public class CaseScreenFade : MonoBehaviour
         }
         if (shown)
         {
-            gameObject.SetActive(true);
-            fadeTween = DOTween.To(() => alpha, SetAlpha, 1f, 0.3f);
+            fadeTween = DOTween.To(SetAlpha, alpha, 1f, 0.3f);
         }
         else
         {
-            fadeTween = DOTween.To(() => alpha, SetAlpha, 0f, 0.3f).OnComplete(() => { gameObject.SetActive(false); });
+            fadeTween = DOTween.To(SetAlpha, alpha, 0f, 0.3f).OnComplete(() => { gameObject.SetActive(false); });
         }
     }
 
