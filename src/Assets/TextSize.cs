@@ -16,7 +16,7 @@ public class TextSize {
 		foreach (char c in s)
 		{
 			CharacterInfo info;
-			if (textMesh.font.GetCharacterInfo(c, out info, textMesh.fontSize))
+			if (textMesh.font.GetCharacterInfo(c, out info, textMesh.fontSize, textMesh.fontStyle))
 			{
 				width += info.advance;
 			}
