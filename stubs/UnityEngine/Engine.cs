@@ -388,7 +388,14 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string persistentDataPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".casesimulator");
+        static string dataPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".casesimulator");
+
+        // A folder the host or a test sets; it exists when read, as on a device.
+        public static string persistentDataPath
+        {
+            get => System.IO.Directory.CreateDirectory(dataPath).FullName;
+            set => dataPath = value;
+        }
 
         // No browser here: the link is only reported.
         public static void OpenURL(string url) => Debug.Log("Application.OpenURL: " + url);
