@@ -124,6 +124,12 @@ public static class GameScene
             jackpot.jackpotSpinGameObjectz[i] = item.transform;
         }
 
+        // The inventory's three filter lists (FilterQualityMain..2 open them), each with the choices its texts name;
+        // named apart from their choices FilterQuality1 and FilterQuality2.
+        th.FilterQuality = Make("FilterQualityList", null, Expand("FilterQuality1-3").ToArray());
+        th.FilterQuality1 = Make("FilterQualityList1", null, Expand("FilterQuality1-8").ToArray());
+        th.FilterQuality2 = Make("FilterQualityList2", null, Expand("FilterQuality1-8").ToArray());
+
         // The tile grids, each tile tagged as the scripts tell them apart.
         th.InventoryTiles = Tiles("InventoryTiles", 12, "invTile", TileParts);
         th.ContractInventory = Tiles("ContractInventory", 9, "conTile", TileParts);
