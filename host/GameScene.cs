@@ -103,12 +103,12 @@ public static class GameScene
         th.caseicon = new GameObject("selectCaseCaseIcon");
         th.keyicon = Make("selectCaseKeyIcon", null, "itemName");
         th.possibledrops = Make("possibledrops");
-        th.dropStrip = Make("dropStrip");
         for (int i = 0; i < 20; i++)
         {
             Make("possibledrops" + i, th.possibledrops, IconParts);
         }
         // spinFinish takes the item under (0.023, 3) when the strip stops: the items lie side by side along x.
+        th.dropStrip = Make("dropStrip");
         for (int i = 0; i < 27; i++)
         {
             GameObject item = Make("dropStrip" + i, th.dropStrip, IconParts);
@@ -159,8 +159,8 @@ public static class GameScene
         swipe.ItemListParent = Make("ItemListParent", page).transform;
         foreach (string kind in new[] { "Case", "Knife" })
         {
-            GameObject prefab = Make("Collection" + kind + "Prefab", null, "CollectionItemName", "CollectionItemIcon", "Collection" + kind + "BG", "CollectionItemProgressBar", "CollectionItemProgress");
-            prefab.transform.GetChild(2).gameObject.AddComponent<BoxCollider2D>();
+            GameObject prefab = Make("Collection" + kind + "Prefab", null, "CollectionItemName", "CollectionItemIcon", "CollectionItemProgressBar", "CollectionItemProgress");
+            Make("Collection" + kind + "BG", prefab).AddComponent<BoxCollider2D>();
             Resources.Register(prefab.name, prefab);
         }
         GameObject itemPrefab = Make("CollectionItemPrefab", null, "itemName", "itemsCollected", "itemSkin", "itemPic", "itemRarity");
