@@ -269,4 +269,34 @@ public partial class touchHandler : MonoBehaviour {
 			bb++;
 		}
 	}
+
+	void setItemIcon(GameObject tile, int id)
+	{
+		string fullName = itemz.WeaponsDatabase[id].name;
+		bool hasPic = false;
+		foreach(Transform child in tile.transform)
+		{
+			if(child.name == "itemName" || child.name == "itemNameShadow")
+			{
+				child.GetComponent<TextMesh>().text = fullName.Substring(0, fullName.IndexOf("|")-1);
+			}
+			else if(child.name == "itemSkin" || child.name == "itemSkinShadow")
+			{
+				child.GetComponent<TextMesh>().text = fullName.Substring(fullName.IndexOf("|")+2);
+			}
+			else if(child.name == "itemPic")
+			{
+				child.GetComponent<SpriteRenderer>().sprite = dictSprites[itemz.WeaponsDatabase[id].sprite];
+				hasPic = true;
+			}
+			else if(child.name == "itemRarity")
+			{
+				child.GetComponent<SpriteRenderer>().color = RarityColors[itemz.WeaponsDatabase[id].quality];
+			}
+		}
+		if(!hasPic)
+		{
+			tile.GetComponent<SpriteRenderer>().sprite = dictSprites[itemz.WeaponsDatabase[id].sprite];
+		}
+	}
 }

@@ -60,6 +60,68 @@ public partial class touchHandler : MonoBehaviour
         sScript.p_collectionItemsz[skin.id * 15 + index] = true;
     }
 
+    public void JackpotWon()
+    {
+        double gain = 0;
+        foreach (JackpotSkin skin in jackpotScript.JackpotList)
+        {
+            if (!contractSelectedItems.Exists(o => o.uniqueid == skin.uniqueid))
+            {
+                AddSkinNoSave(new saveInfo(sScript.openedCases, skin.id, itemz.WeaponsDatabase[skin.id].quality, skin.worn, skin.stattrak));
+                gain += skin.price;
+            }
+        }
+        sScript.s_totalJackpot++;
+        sScript.s_totalJackpotwin++;
+        sScript.s_totalJackpotearn += gain;
+        sScript.Save();
+    }
+
+    public void JackpotLost()
+    {
+        double stake = 0;
+        for (int i = 0; i < contractSelectedItems.Count; i++)
+        {
+            double price = pricez.PricesDatabase[contractSelectedItems[i].id].p_price[(contractSelectedItems[i].stattrak ? 5 : 0) + 4 - contractSelectedItems[i].worn];
+            if (price > 0)
+            {
+                stake += price;
+            }
+            sScript.gameSave.RemoveAt(FindWeaponIndex(contractSelectedItems[i]));
+        }
+        sScript.s_totalJackpot++;
+        sScript.s_totalJackpotlose++;
+        sScript.s_totalJackpotlost += stake;
+        sScript.Save();
+    }
+
+    public void CoinflipWon()
+    {
+        for (int i = 0; i < cScr.c_CurrentOpponentWeps.Count; i++)
+        {
+            bool stattrak = cScr.c_CurrentOpponentWeps[i].quality2 >= 5;
+            int worn = cScr.c_CurrentOpponentWeps[i].quality2 - (stattrak ? 5 : 0);
+            int id = cScr.c_CurrentOpponentWeps[i].id2;
+            AddSkinNoSave(new saveInfo(sScript.openedCases, id, itemz.WeaponsDatabase[id].quality, worn, stattrak));
+        }
+        sScript.s_totalCoinflip++;
+        sScript.s_totalCoinflipwin++;
+        sScript.s_totalCoinflipearn += cScr.c_CurrentOpponentPrice;
+        sScript.Save();
+    }
+
+    public void CoinflipLost()
+    {
+        for (int i = 0; i < cScr.c_CurrentPlayer.Count; i++)
+        {
+            sScript.gameSave.RemoveAt(FindWeaponIndex(cScr.c_CurrentPlayer[i]));
+        }
+        sScript.s_totalCoinflip++;
+        sScript.s_totalCoinfliplose++;
+        sScript.s_totalCoinfliplost += cScr.c_CurrentPlayerPrice;
+        sScript.Save();
+    }
+
     void RouletteRefresh2()
     {
         if (RouletteLastBetList.Count > 9)
@@ -457,6 +519,36 @@ public partial class touchHandler : MonoBehaviour
             }
             itemIndex++;
         }
+    }
+
+    void RefreshShopBuy(int id)
+    {
+        currentShopBuySkin = id;
+        ShopBuySkinBalanceNumber.text = sScript.p_currentGem.ToString("N0");
+        for (int i = 0; i < 10; i++)
+        {
+            int quality = 4 - i;
+            if (i >= 5)
+            {
+                quality = 14 - i;
+            }
+            if (pricez.PricesDatabase[id].p_price[quality] > 0)
+            {
+                int price = (int)(pricez.PricesDatabase[id].p_price[quality] * 16.0);
+                if (price < 50)
+                {
+                    price = 50;
+                }
+                ShopBuyQualityList[i].GetComponent<TextMesh>().text = price.ToString("N0");
+            }
+            else
+            {
+                ShopBuyQualityList[i].GetComponent<TextMesh>().text = "n/a";
+            }
+            ShopBuyQualityCheckmark[i].SetActive(sScript.p_collectionItemsz[id * 15 + quality]);
+        }
+        ShopBlock.SetActive(ShopBannedWeapons.Contains(id));
+        ShopBlockLevel.SetActive(sScript.p_shopXP > 0);
     }
 
     public List<int> ShopItemList = new List<int>();

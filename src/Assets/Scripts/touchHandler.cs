@@ -318,4 +318,31 @@ public partial class touchHandler : MonoBehaviour {
 		winPic.transform.DOScale (new Vector3(0.04f, 0.04f, 1), 0.75f).SetEase(Ease.OutBack);
 		winPic.transform.DOLocalRotate (new Vector3(0f, 0f, 0f), 0.75f).SetEase(Ease.OutBack);
 	}
+
+	private void refreshCases(int crate, int special) {
+		int[] specialItems = new int[] { 455, 456, 457, 458, 490, 572, 592, 642, 740, 790 };
+		IEnumerable<Weapon> caseWeapons = from Weapon weapons in itemz.WeaponsDatabase
+			where weapons.crate == crate
+				select weapons;
+		list = caseWeapons.ToList();
+
+		if (special > 0) {
+			list.Add(itemz.WeaponsDatabase[specialItems[special - 1]]);
+		}
+
+		list = list.OrderByDescending(o => o.quality).ToList(); // best first
+		currentCase = crate;
+		itemsamount = list.Count;
+
+		int i = 0;
+		foreach (Transform tile in possibledrops.transform) {
+			if (i < itemsamount) {
+				setItemIcon(tile.gameObject, list[i].id);
+				tile.gameObject.SetActive(true);
+			} else {
+				tile.gameObject.SetActive(false);
+			}
+			i++;
+		}
+	}
 }
