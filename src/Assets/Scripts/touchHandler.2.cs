@@ -263,6 +263,7 @@ public partial class touchHandler : MonoBehaviour {
 					
 					sScript.p_currentAvatar = id;
 					RefreshAvatars();
+					sScript.Save();
 
 				}
 				
