@@ -11,6 +11,7 @@ public partial class touchHandler : MonoBehaviour {
 		for (int i=0; i < spincolliders.Length; i++) {
 			spincolliders[i].enabled = true;
 		}
+		startButtonGray.GetComponent<ButtonFader>().EnableGray(false);
 		bool stattrak = false;
 
 		int itemID;
