@@ -195,20 +195,15 @@ public class ProfileAndCollectionTests
         Engine.Frame();
     }
 
-    // Picks the first case and opens it; after an earlier opening, picking the case again lets the start button
-    // confirm that one first.
+    // Picks the first case, opens it and confirms the win.
     static void OpenCase(Play game)
     {
-        bool again = game.Handler.spinning;
         game.Tap("selectCaseCaseIcon");
         game.Wait(0.5f);
         game.Tap("case1");
         game.Wait(0.5f);
-        if (again)
-        {
-            game.Tap("startButton");
-        }
         game.Tap("startButton");
         game.Wait(10f);
+        game.Tap("startButton");
     }
 }
