@@ -87,6 +87,9 @@ public static class GameScene
         jackpot.saveScript = coinflip.saveScript = save;
         jackpot.mainCamera = coinflip.handlerScript = swipe.touchScript = cam;
         coinflip.jackpotScript = jackpot.gameObject;
+        // The scene's list of what the player may not stake in a jackpot or coinflip: what the jackpot keeps its bots
+        // (and the coinflip offers) from bringing: cases, keys, the rare-item placeholders.
+        th.bannedWeaponsJackpot = Enumerable.Range(0, 837).Where(id => !jackpot.JackpotCheckSkin(id)).ToArray();
         swipe.t = th;
         swipe.itemsDB = items.GetComponent<itemsDatabase2>();
         swipe.saveScr = save.GetComponent<saveData>();
