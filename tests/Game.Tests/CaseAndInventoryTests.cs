@@ -18,7 +18,7 @@ public class CaseAndInventoryTests
         game.Wait(10f);
         Assert.Empty(game.Save.gameSave); // no case picked: the gray start button takes the tap
 
-        PickCase(game, "case1");
+        game.PickCase("case1");
         Assert.Equal("Rare", game.Text("itemName", "possibledrops0"));
         game.Tap("startButton");
         Assert.Equal("Confirm", game.Text("startButtonText"));
@@ -91,7 +91,7 @@ public class CaseAndInventoryTests
         {
             bool allowed = name.StartsWith("case") || name == "spec2";
             int shown = 0;
-            PickCase(game, name);
+            game.PickCase(name);
             for (int i = 0; i < 3; i++)
             {
                 game.Tap("startButton");
@@ -113,7 +113,7 @@ public class CaseAndInventoryTests
         FieldInfo chances = typeof(touchHandler).GetField("chances", BindingFlags.NonPublic | BindingFlags.Instance);
         foreach (var c in cases)
         {
-            PickCase(game, c.Key);
+            game.PickCase(c.Key);
             chances.SetValue(game.Handler, new[] { 0, 0, 0, 0, 0, 0, 100000 }); // only the rare drops: 1 in 200 when played
             game.Tap("startButton");
             game.Wait(10f);
@@ -214,15 +214,6 @@ public class CaseAndInventoryTests
         Filter(game, "FilterQualityMain2", "FilterQuality6", "FilterQualityText2", "Pink");
         Assert.True(game.Handler.InventoryInfoText.activeSelf);
         Assert.Equal("0 items", game.Text("ItemsText"));
-    }
-
-    // Opens the case screen and picks that case.
-    static void PickCase(Play game, string name)
-    {
-        game.Tap("selectCaseCaseIcon");
-        game.Wait(0.5f);
-        game.Tap(name);
-        game.Wait(0.5f);
     }
 
     // Gives the player these skins, as a save holding them would.

@@ -135,7 +135,7 @@ public class ContractAndShopTests
 
         // each case opened pays the XP it gives off the debt
         game.Tap("CasesText");
-        OpenCase(game);
+        game.OpenCase();
         Assert.InRange(game.Save.p_currentXP, 5, 13);
         Assert.Equal(100 - game.Save.p_currentXP, game.Save.p_shopXP);
         OpenBuyPage(game, "shopcase1", Skulls);
@@ -144,7 +144,7 @@ public class ContractAndShopTests
         // the last of it (most of the debt taken as paid, rather than twenty openings)
         game.Save.p_shopXP = 1;
         game.Tap("CasesText");
-        OpenCase(game);
+        game.OpenCase();
         Assert.True(game.Save.p_shopXP <= 0);
         OpenBuyPage(game, "shopcase1", Skulls);
         Assert.False(game.Handler.ShopBlockLevel.activeSelf);
@@ -196,15 +196,4 @@ public class ContractAndShopTests
         game.Tap("shopTile", id.ToString());
     }
 
-    // Picks the first case, opens it and confirms the win (as HostTests).
-    static void OpenCase(Play game)
-    {
-        game.Tap("selectCaseCaseIcon");
-        game.Wait(0.5f);
-        game.Tap("case1");
-        game.Wait(0.5f);
-        game.Tap("startButton");
-        game.Wait(10f);
-        game.Tap("startButton");
-    }
 }

@@ -27,8 +27,8 @@ public class HostTests
     public void AGameStoppedAndStartedAgainFindsTheSameBalanceInventoryAndNickname()
     {
         var game = new Play();
-        OpenCase(game);
-        OpenCase(game);
+        game.OpenCase();
+        game.OpenCase();
         game.Tap("InventoryText");
         game.Tap("invTile", game.Handler.InventoryTiles.transform.GetChild(0).name);
         game.Tap("InvSellButton");
@@ -64,18 +64,6 @@ public class HostTests
         Assert.Equal(2, game.Save.s_totalTime);
 
         Assert.Equal(2, game.Restart().Save.s_totalTime);
-    }
-
-    // Picks the first case, opens it and confirms the win.
-    static void OpenCase(Play game)
-    {
-        game.Tap("selectCaseCaseIcon");
-        game.Wait(0.5f);
-        game.Tap("case1");
-        game.Wait(0.5f);
-        game.Tap("startButton");
-        game.Wait(10f);
-        game.Tap("startButton");
     }
 
     static string[] Skins(Play game) =>

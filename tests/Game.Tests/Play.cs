@@ -30,6 +30,27 @@ public class Play
     public void Type(string text) => Assert.True(GameScene.Type(text), "no keyboard open");
     public void Wait(float seconds) => Engine.Run(seconds);
 
+    // Opens the case screen and picks that case.
+    public void PickCase(string name = "case1")
+    {
+        Tap("selectCaseCaseIcon");
+        Wait(0.5f);
+        Tap(name);
+        Wait(0.5f);
+    }
+
+    // Picks the case and opens it: the strip stops on the win after 10 s; confirm closes the win screen.
+    public void OpenCase(string name = "case1", bool confirm = true)
+    {
+        PickCase(name);
+        Tap("startButton");
+        Wait(10f);
+        if (confirm)
+        {
+            Tap("startButton");
+        }
+    }
+
     // The text on screen of the active object of that name (under that parent).
     public string Text(string name, string parent = null) =>
         GameScene.Texts().First(t => t.name == name && (parent == null || t.transform.parent && t.transform.parent.name == parent)).text;

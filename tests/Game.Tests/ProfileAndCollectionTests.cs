@@ -48,7 +48,7 @@ public class ProfileAndCollectionTests
         Assert.False(game.Handler.swipeScript.RankUpPageActive);
         game.Tap("CollectionCasinoBack");
 
-        OpenCase(game);
+        game.OpenCase();
         VisitCollection(game);
 
         Assert.Equal("Overall Progress: 300/6860 (4%)", game.Text("CollectionProgressText"));
@@ -99,7 +99,7 @@ public class ProfileAndCollectionTests
     {
         var game = new Play();
         game.Save.p_currentXP = 48;
-        OpenCase(game);
+        game.OpenCase();
         int xp = XPFor(game.Save.gameSave.Last()), gems = game.Save.p_currentGem;
 
         Assert.Equal(1, game.Save.p_currentLevel);
@@ -114,7 +114,7 @@ public class ProfileAndCollectionTests
         // Past The Global Elite every rank asks 3000 XP.
         game.Save.p_currentLevel = 18;
         game.Save.p_currentXP = 2999;
-        OpenCase(game);
+        game.OpenCase();
         xp = XPFor(game.Save.gameSave.Last());
 
         Assert.Equal(19, game.Save.p_currentLevel);
@@ -195,15 +195,4 @@ public class ProfileAndCollectionTests
         Engine.Frame();
     }
 
-    // Picks the first case, opens it and confirms the win.
-    static void OpenCase(Play game)
-    {
-        game.Tap("selectCaseCaseIcon");
-        game.Wait(0.5f);
-        game.Tap("case1");
-        game.Wait(0.5f);
-        game.Tap("startButton");
-        game.Wait(10f);
-        game.Tap("startButton");
-    }
 }

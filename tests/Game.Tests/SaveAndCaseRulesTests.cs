@@ -12,7 +12,7 @@ public class SaveAndCaseRulesTests
     public void ASkinGotByPlayIsFlaggedAtIdTimes15PlusStatTrak5Plus4LessWornWhereTheShopChecksIt()
     {
         var game = new Play(13);
-        OpenCase(game, "case1"); // seed 13: a StatTrak skin
+        game.OpenCase("case1", false); // seed 13: a StatTrak skin
         saveInfo won = game.Save.gameSave.Single();
         Assert.True(won.stattrak);
         game.Save.p_currentGem = 1000;
@@ -39,7 +39,7 @@ public class SaveAndCaseRulesTests
     public void EveryFieldOfTheSaveIsReadBackAfterARestart()
     {
         var game = new Play(13);
-        OpenCase(game, "case1"); // seed 13: a StatTrak skin
+        game.OpenCase("case1", false); // seed 13: a StatTrak skin
         Assert.True(game.Save.gameSave.Single().stattrak);
         Assert.Equal(1, game.Save.s_totalOpened[0]);
         // Every number and flag a value of its own (the dollar counters with cents), the opening's skin kept.
@@ -75,9 +75,7 @@ public class SaveAndCaseRulesTests
     public void AKnifeCaseShowsItsRareItemFirstAndASouvenirPackageNone()
     {
         var game = new Play();
-        game.Tap("selectCaseCaseIcon");
-        game.Wait(0.5f);
-        game.Tap("case9"); // Huntsman Case: crate 9 and the Huntsman Knife
+        game.PickCase("case9"); // Huntsman Case: crate 9 and the Huntsman Knife
         Weapon[] crate = game.Handler.itemdata.GetComponent<itemsDatabase2>().WeaponsDatabase.Where(w => w.crate == 9).ToArray();
         Assert.Equal(9, game.Handler.currentCase);
         Assert.Equal(new[] { 458 }.Concat(crate.Select(w => w.id)).OrderBy(i => i), game.Handler.list.Select(w => w.id).OrderBy(i => i));
@@ -86,10 +84,7 @@ public class SaveAndCaseRulesTests
         Assert.Equal("Rare", game.Text("itemName", "possibledrops0"));
         Assert.Equal("Huntsman Knife", game.Text("itemSkin", "possibledrops0"));
 
-        game.Wait(0.5f);
-        game.Tap("selectCaseCaseIcon");
-        game.Wait(0.5f);
-        game.Tap("souvenir1"); // Dust 2: crate 15 only
+        game.PickCase("souvenir1"); // Dust 2: crate 15 only
         crate = game.Handler.itemdata.GetComponent<itemsDatabase2>().WeaponsDatabase.Where(w => w.crate == 15).ToArray();
         Assert.Equal(15, game.Handler.currentCase);
         Assert.Equal(crate.Select(w => w.id).OrderBy(i => i), game.Handler.list.Select(w => w.id).OrderBy(i => i));
@@ -107,13 +102,4 @@ public class SaveAndCaseRulesTests
     static string[] Drops(Play game) =>
         game.Handler.possibledrops.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name).ToArray();
 
-    static void OpenCase(Play game, string name)
-    {
-        game.Tap("selectCaseCaseIcon");
-        game.Wait(0.5f);
-        game.Tap(name);
-        game.Wait(0.5f);
-        game.Tap("startButton");
-        game.Wait(10f);
-    }
 }
