@@ -17,11 +17,6 @@ namespace DG.Tweening
             return Make(null, getter, setter, s => endValue, duration, (a, b, p) => (int)Math.Round(a + (b - a) * (double)p));
         }
 
-        public static Tween To(Func<float> getter, Action<float> setter, float endValue, float duration)
-        {
-            return Make(null, getter, setter, s => endValue, duration, Lerp);
-        }
-
         public static Tween To(Func<Color> getter, Action<Color> setter, Color endValue, float duration)
         {
             return Make(null, getter, setter, s => endValue, duration, Color.LerpUnclamped);

@@ -69,10 +69,9 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public float pitch = 1f;
-        public bool isPlaying;
 
-        public void Play() => isPlaying = true;
-        public void PlayOneShot(AudioClip clip) => isPlaying = true;
+        public void Play() { }
+        public void PlayOneShot(AudioClip clip) { }
     }
 
     public class ParticleSystem : Component
@@ -148,13 +147,6 @@ namespace UnityEngine
                     f.SetValue(obj, value.Deserialize(f.FieldType, options));
                 }
             }
-        }
-
-        public static T FromJson<T>(string json)
-        {
-            object obj = Activator.CreateInstance<T>();
-            FromJsonOverwrite(json, obj);
-            return (T)obj;
         }
     }
 }

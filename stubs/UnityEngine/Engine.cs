@@ -281,7 +281,7 @@ namespace UnityEngine
         public static float time;
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch
     {
@@ -305,7 +305,6 @@ namespace UnityEngine
     {
         public Collider2D collider;
         public Transform transform => collider ? collider.transform : null;
-        public Vector2 point;
 
         public static implicit operator bool(RaycastHit2D hit) => hit.collider;
     }
@@ -329,7 +328,7 @@ namespace UnityEngine
                     }
                 }
             }
-            return new RaycastHit2D { collider = best, point = origin };
+            return new RaycastHit2D { collider = best };
         }
     }
 
