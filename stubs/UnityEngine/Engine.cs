@@ -18,7 +18,7 @@ namespace UnityEngine
         public static float FrameTime = 1f / 30f;
         public static readonly List<Exception> Errors = new List<Exception>();
 
-        public static IEnumerable<GameObject> Objects => all.Where(g => !g.destroyed && !g.asset).ToList();
+        public static IEnumerable<GameObject> Objects => all.Where(g => !g.destroyed && !g.asset);
 
         public static void Reset()
         {
@@ -83,7 +83,7 @@ namespace UnityEngine
                 }
             }
             started = true;
-            foreach (GameObject g in Objects.Where(g => g.activeInHierarchy))
+            foreach (GameObject g in Objects.ToList().Where(g => g.activeInHierarchy))
             {
                 foreach (Behaviour b in g.components.OfType<Behaviour>().ToList())
                 {
