@@ -25,7 +25,7 @@ public class CaseAndInventoryTests
         game.Wait(10f);
 
         saveInfo skin = Assert.Single(game.Save.gameSave);
-        Weapon won = Weapons(game)[skin.id];
+        Weapon won = game.Weapons[skin.id];
         double price = Prices(game)[skin.id].p_price[(skin.stattrak ? 5 : 0) + 4 - skin.worn];
         Assert.Equal(skin.id.ToString(), Physics2D.Raycast(new Vector2(0.023f, 3f), Vector2.zero).transform.name);
         Assert.Equal((skin.stattrak ? "StatTrak™ " : "") + won.name, game.Text("winFooter"));
@@ -120,7 +120,7 @@ public class CaseAndInventoryTests
 
             Assert.Equal(c.Value.ToString(), Physics2D.Raycast(new Vector2(0.023f, 3f), Vector2.zero).transform.name);
             saveInfo skin = game.Save.gameSave.Last();
-            Weapon won = Weapons(game)[skin.id];
+            Weapon won = game.Weapons[skin.id];
             Assert.DoesNotContain("Rare", won.name);
             Assert.Contains(won.type, c.Value == 740 ? new[] { 8 } : new[] { 7 });
             Assert.Equal(won.name, game.Text("winFooter").Replace("StatTrak™ ", ""));
@@ -160,7 +160,7 @@ public class CaseAndInventoryTests
     {
         var game = new Play();
         game.Save.p_currentGem = 1234;
-        Own(game, Enumerable.Range(0, 25).Select(id => new saveInfo(id + 1, id, Weapons(game)[id].quality, 0, false)).ToArray());
+        Own(game, Enumerable.Range(0, 25).Select(id => new saveInfo(id + 1, id, game.Weapons[id].quality, 0, false)).ToArray());
         game.Tap("InventoryText");
         Assert.Equal("25 items", game.Text("ItemsText"));
         Assert.Equal("1,234", game.Text("InvBalanceText"));
@@ -235,8 +235,6 @@ public class CaseAndInventoryTests
     // The unique ids of the skins on the inventory page, in the tiles' order.
     static List<int> Shown(Play game) =>
         game.Handler.InventoryTiles.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => int.Parse(t.name)).ToList();
-
-    static List<Weapon> Weapons(Play game) => game.Handler.itemdata.GetComponent<itemsDatabase2>().WeaponsDatabase;
 
     static List<Price> Prices(Play game) => game.Handler.pricedata.GetComponent<prices>().PricesDatabase;
 }

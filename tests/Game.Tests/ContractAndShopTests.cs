@@ -27,7 +27,7 @@ public class ContractAndShopTests
         Assert.Equal(2, game.Save.gameSave.Count);
         Assert.Equal(Wings, game.Save.gameSave[0].id);
         saveInfo won = game.Save.gameSave[1];
-        Weapon weapon = game.Handler.itemdata.GetComponent<itemsDatabase2>().WeaponsDatabase[won.id];
+        Weapon weapon = game.Weapons[won.id];
         Assert.Equal(3, won.quality);
         Assert.Equal(3, weapon.quality);
         Assert.Contains(weapon.collection, new[] { 18, 23 });

@@ -169,8 +169,8 @@ public class JackpotAndCoinflipTests
         Assert.Equal(new[] { "Desert Eagle" }, Shown(game, Coinflip(game).coinflipInventory));
 
         // Nor do the bots bring any: not the coinflip offers, not the skins they add to a pot.
-        itemsDatabase2 items = game.Handler.itemdata.GetComponent<itemsDatabase2>();
-        Func<int, bool> banned = id => items.WeaponsDatabase[id].name.StartsWith("Simulated");
+        List<Weapon> weapons = game.Weapons;
+        Func<int, bool> banned = id => weapons[id].name.StartsWith("Simulated");
         Assert.DoesNotContain(game.Handler.c_CflipWeapons.SelectMany(o => o), w => banned(w.id));
         game = new Play();
         Give(game, Deagle, 0);
@@ -180,7 +180,7 @@ public class JackpotAndCoinflipTests
     // A skin the player owns.
     static saveInfo Give(Play game, int id, int worn, bool stattrak = false)
     {
-        var skin = new saveInfo(++game.Save.openedCases, id, game.Handler.itemdata.GetComponent<itemsDatabase2>().WeaponsDatabase[id].quality, worn, stattrak);
+        var skin = new saveInfo(++game.Save.openedCases, id, game.Weapons[id].quality, worn, stattrak);
         game.Save.gameSave.Add(skin);
         return skin;
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -21,6 +22,7 @@ public class Play
     }
 
     public saveData Save => Handler.saveScript.GetComponent<saveData>();
+    public List<Weapon> Weapons => Handler.itemdata.GetComponent<itemsDatabase2>().WeaponsDatabase;
 
     // The game stopped and started again on the same save.
     public Play Restart() => new Play(seed, SaveFolder);

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -37,7 +36,7 @@ public class ProfileAndCollectionTests
     {
         var game = new Play();
         // 299 of the 300 items the first collection rank asks: every quality of the first knives.
-        foreach (int i in Weapons(game).Where(w => w.name.StartsWith("Bayonet |") || w.name.StartsWith("Bowie |")).SelectMany(w => Enumerable.Range(w.id * 15, 10)).Take(299))
+        foreach (int i in game.Weapons.Where(w => w.name.StartsWith("Bayonet |") || w.name.StartsWith("Bowie |")).SelectMany(w => Enumerable.Range(w.id * 15, 10)).Take(299))
         {
             game.Save.p_collectionItemsz[i] = true;
         }
@@ -174,8 +173,6 @@ public class ProfileAndCollectionTests
         game.Tap("JackpotText");
         game.Tap("CollectionButton");
     }
-
-    static List<Weapon> Weapons(Play game) => game.Handler.itemdata.GetComponent<itemsDatabase2>().WeaponsDatabase;
 
     // The rank XP a skin from a case brings: by its rarity, and 3 more for StatTrak.
     static int XPFor(saveInfo skin) => new[] { 5, 6, 7, 8, 9, 10, 10 }[skin.quality] + (skin.stattrak ? 3 : 0);

@@ -76,7 +76,7 @@ public class SaveAndCaseRulesTests
     {
         var game = new Play();
         game.PickCase("case9"); // Huntsman Case: crate 9 and the Huntsman Knife
-        Weapon[] crate = game.Handler.itemdata.GetComponent<itemsDatabase2>().WeaponsDatabase.Where(w => w.crate == 9).ToArray();
+        Weapon[] crate = game.Weapons.Where(w => w.crate == 9).ToArray();
         Assert.Equal(9, game.Handler.currentCase);
         Assert.Equal(new[] { 458 }.Concat(crate.Select(w => w.id)).OrderBy(i => i), game.Handler.list.Select(w => w.id).OrderBy(i => i));
         Assert.Equal(crate.Length + 1, game.Handler.itemsamount);
@@ -85,7 +85,7 @@ public class SaveAndCaseRulesTests
         Assert.Equal("Huntsman Knife", game.Text("itemSkin", "possibledrops0"));
 
         game.PickCase("souvenir1"); // Dust 2: crate 15 only
-        crate = game.Handler.itemdata.GetComponent<itemsDatabase2>().WeaponsDatabase.Where(w => w.crate == 15).ToArray();
+        crate = game.Weapons.Where(w => w.crate == 15).ToArray();
         Assert.Equal(15, game.Handler.currentCase);
         Assert.Equal(crate.Select(w => w.id).OrderBy(i => i), game.Handler.list.Select(w => w.id).OrderBy(i => i));
         Assert.Equal(crate.Length, Drops(game).Length);
