@@ -56,7 +56,8 @@ public class CaseAndInventoryTests
     public void ASoldSkinLeavesTheInventoryForItsPriceTimesTenInGemsAndAThrownAwayOneForNothing()
     {
         var game = new Play();
-        Own(game, new saveInfo(1, 89, 4, 1, true), new saveInfo(2, 94, 2, 0, false));
+        game.Give(89, 1, true);
+        game.Give(94, 0);
         game.Tap("InventoryText");
         game.Tap("invTile", "1");
         Assert.Equal("AK-47 | Case Hardened", game.Text("ItemName"));
@@ -135,7 +136,9 @@ public class CaseAndInventoryTests
     {
         var game = new Play();
         // P90 | Storm Battle-Scarred $0.04, StatTrak (no price: n/a); SG 553 | Fallout Warning Battle-Scarred $0.10.
-        Own(game, new saveInfo(1, 23, 0, 4, false), new saveInfo(2, 23, 0, 4, true), new saveInfo(3, 12, 1, 4, false));
+        game.Give(23, 4);
+        game.Give(23, 4, true);
+        game.Give(12, 4);
         game.Tap("InventoryText");
         foreach (string unsellable in new[] { "1", "2" })
         {
@@ -160,7 +163,10 @@ public class CaseAndInventoryTests
     {
         var game = new Play();
         game.Save.p_currentGem = 1234;
-        Own(game, Enumerable.Range(0, 25).Select(id => new saveInfo(id + 1, id, game.Weapons[id].quality, 0, false)).ToArray());
+        for (int id = 0; id < 25; id++)
+        {
+            game.Give(id, 0);
+        }
         game.Tap("InventoryText");
         Assert.Equal("25 items", game.Text("ItemsText"));
         Assert.Equal("1,234", game.Text("InvBalanceText"));
@@ -196,8 +202,12 @@ public class CaseAndInventoryTests
         var game = new Play();
         // AK-47 StatTrak and not (red, rifle), Bayonet Doppler and StatTrak Damascus Steel (gold, knives),
         // AUG | Wings (blue, rifle), Glock-18 | Dragon Tattoo (purple, pistol).
-        Own(game, new saveInfo(1, 89, 4, 0, true), new saveInfo(2, 89, 4, 0, false), new saveInfo(3, 322, 6, 0, false),
-            new saveInfo(4, 321, 6, 0, true), new saveInfo(5, 94, 2, 0, false), new saveInfo(6, 91, 3, 0, false));
+        game.Give(89, 0, true);
+        game.Give(89, 0);
+        game.Give(322, 0);
+        game.Give(321, 0, true);
+        game.Give(94, 0);
+        game.Give(91, 0);
         game.Tap("InventoryText");
 
         Filter(game, "FilterQualityMain", "FilterQuality2", "FilterQualityText", "Stattraks", 1, 4);
@@ -214,13 +224,6 @@ public class CaseAndInventoryTests
         Filter(game, "FilterQualityMain2", "FilterQuality6", "FilterQualityText2", "Pink");
         Assert.True(game.Handler.InventoryInfoText.activeSelf);
         Assert.Equal("0 items", game.Text("ItemsText"));
-    }
-
-    // Gives the player these skins, as a save holding them would.
-    static void Own(Play game, params saveInfo[] skins)
-    {
-        game.Save.gameSave.AddRange(skins);
-        game.Save.openedCases = skins.Length;
     }
 
     // Opens the filter list, chooses, and checks its label and the skins left.

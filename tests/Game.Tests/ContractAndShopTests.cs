@@ -13,8 +13,8 @@ public class ContractAndShopTests
     public void ASignedContractTurnsTheTenChosenSkinsIntoOneOfTheNextRarityFromOneOfTheirCollections()
     {
         var game = new Play();
-        Give(game, false, Skulls, Skulls, Skulls, Skulls, Skulls, Detour, Detour, Detour, Detour, Detour);
-        Give(game, true, Wings); // a StatTrak skin is not listed for a plain contract and stays
+        Give(game, Skulls, Skulls, Skulls, Skulls, Skulls, Detour, Detour, Detour, Detour, Detour);
+        game.Give(Wings, 2, true); // a StatTrak skin is not listed for a plain contract and stays
 
         game.Tap("ContractsText");
         game.Tap("menu2");
@@ -72,7 +72,7 @@ public class ContractAndShopTests
     public void FewerThanTenSkinsCannotBeSigned()
     {
         var game = new Play();
-        Give(game, false, Skulls, Skulls, Skulls, Skulls, Skulls, Wings, Wings, Wings, Wings, Wings);
+        Give(game, Skulls, Skulls, Skulls, Skulls, Skulls, Wings, Wings, Wings, Wings, Wings);
         game.Tap("ContractsText");
         game.Tap("menu2");
 
@@ -166,13 +166,12 @@ public class ContractAndShopTests
         Assert.Equal(1000000, game.Save.p_currentGem);
     }
 
-    // Skins of the player's own, as opened cases would have given them (Mil-Spec, Field-Tested).
-    static void Give(Play game, bool stattrak, params int[] ids)
+    // Field-Tested skins of the player's own.
+    static void Give(Play game, params int[] ids)
     {
         foreach (int id in ids)
         {
-            game.Save.openedCases++;
-            game.Save.gameSave.Add(new saveInfo(game.Save.openedCases, id, 2, 2, stattrak));
+            game.Give(id, 2);
         }
     }
 

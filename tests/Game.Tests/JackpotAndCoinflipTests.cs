@@ -13,8 +13,8 @@ public class JackpotAndCoinflipTests
     public void AJackpotTakesThePlayersSkinsBotsFillThePotAndTheOneDrawnTakesIt()
     {
         var game = new Play();
-        Give(game, Knife, 0, true); // StatTrak Karambit | Crimson Web (FN), $4999.00
-        saveInfo kept = Give(game, Bizon, 4); // $0.08, stays out of the pot
+        game.Give(Knife, 0, true); // StatTrak Karambit | Crimson Web (FN), $4999.00
+        saveInfo kept = game.Give(Bizon, 4); // $0.08, stays out of the pot
         JackpotScript jackpot = Jackpot(game);
 
         game.Tap("JackpotText");
@@ -77,7 +77,7 @@ public class JackpotAndCoinflipTests
     {
         // Jackpot: the chance shown follows the pot as the bots fill it; the pot is drawn at that chance.
         var game = new Play();
-        Give(game, Deagle, 0); // $29.30
+        game.Give(Deagle, 0); // $29.30
         JackpotScript jackpot = Jackpot(game);
         game.Tap("JackpotText");
         game.Tap("JackpotButton");
@@ -93,7 +93,7 @@ public class JackpotAndCoinflipTests
 
         // Coinflip: each side's chance is its share of both stakes.
         game = new Play();
-        Give(game, Deagle, 0);
+        game.Give(Deagle, 0);
         CoinflipScript coinflip = Coinflip(game);
         game.Tap("JackpotText");
         game.Tap("CoinflipButton");
@@ -115,7 +115,7 @@ public class JackpotAndCoinflipTests
     {
         // Jackpot won: ten knives against the easiest bots hold more than 99% of the pot.
         var game = new Play();
-        saveInfo[] mine = Enumerable.Range(0, 11).Select(i => Give(game, i < 10 ? Knife : Bizon, 0, i < 10)).ToArray();
+        saveInfo[] mine = Enumerable.Range(0, 11).Select(i => game.Give(i < 10 ? Knife : Bizon, 0, i < 10)).ToArray();
         JackpotScript jackpot = PlayJackpot(game, 10, 0);
         Assert.StartsWith("You won", game.Text("JackpotEndedText"));
         List<JackpotSkin> others = jackpot.JackpotList.Where(s => mine.All(m => m.uniqueid != s.uniqueid)).ToList();
@@ -125,7 +125,7 @@ public class JackpotAndCoinflipTests
 
         // Jackpot lost: two cheap skins against the hardest bots hold next to nothing; the third stays.
         game = new Play();
-        mine = new[] { Give(game, Glock, 0), Give(game, Bizon, 4), Give(game, Bizon, 0) }; // $4.07, $0.08, $0.59
+        mine = new[] { game.Give(Glock, 0), game.Give(Bizon, 4), game.Give(Bizon, 0) }; // $4.07, $0.08, $0.59
         PlayJackpot(game, 2, 5);
         Assert.Equal("You lost $4.66!", game.Text("JackpotEndedText"));
         Assert.Equal(new[] { mine[1].uniqueid }, game.Save.gameSave.Select(s => s.uniqueid));
@@ -155,9 +155,9 @@ public class JackpotAndCoinflipTests
     public void CasesAndKeysCannotGoIntoAJackpotOrACoinflip()
     {
         var game = new Play();
-        Give(game, Case, 4); // $6.17
-        Give(game, Key, 4); // $2.73
-        Give(game, Deagle, 0);
+        game.Give(Case, 4); // $6.17
+        game.Give(Key, 4); // $2.73
+        game.Give(Deagle, 0);
         game.Tap("JackpotText");
         game.Tap("JackpotButton");
         game.Tap("JackpotAddButton");
@@ -173,16 +173,8 @@ public class JackpotAndCoinflipTests
         Func<int, bool> banned = id => weapons[id].name.StartsWith("Simulated");
         Assert.DoesNotContain(game.Handler.c_CflipWeapons.SelectMany(o => o), w => banned(w.id));
         game = new Play();
-        Give(game, Deagle, 0);
+        game.Give(Deagle, 0);
         Assert.DoesNotContain(PlayJackpot(game, 1, 5).JackpotList, s => banned(s.id));
-    }
-
-    // A skin the player owns.
-    static saveInfo Give(Play game, int id, int worn, bool stattrak = false)
-    {
-        var skin = new saveInfo(++game.Save.openedCases, id, game.Weapons[id].quality, worn, stattrak);
-        game.Save.gameSave.Add(skin);
-        return skin;
     }
 
     // Puts the player's best skins in against bots of that level and waits for the draw and the strip.
@@ -209,7 +201,7 @@ public class JackpotAndCoinflipTests
     static List<saveInfo> JoinWithItsOwnSkins(Play game, int offer)
     {
         game.Tap("c_JoinButton" + offer);
-        List<saveInfo> stake = Coinflip(game).c_CurrentOpponentWeps.Select(w => Give(game, w.id2, w.quality2 % 5, w.quality2 >= 5)).ToList();
+        List<saveInfo> stake = Coinflip(game).c_CurrentOpponentWeps.Select(w => game.Give(w.id2, w.quality2 % 5, w.quality2 >= 5)).ToList();
         game.Tap("CoinflipOfferJoinButton");
         foreach (saveInfo skin in stake)
         {

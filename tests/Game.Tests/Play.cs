@@ -27,6 +27,14 @@ public class Play
     // The game stopped and started again on the same save.
     public Play Restart() => new Play(seed, SaveFolder);
 
+    // A skin the player owns, as a save holding it would have it (next unique id, the rarity of its kind).
+    public saveInfo Give(int id, int worn, bool stattrak = false)
+    {
+        var skin = new saveInfo(++Save.openedCases, id, Weapons[id].quality, worn, stattrak);
+        Save.gameSave.Add(skin);
+        return skin;
+    }
+
     public void Tap(string name) => Assert.True(GameScene.Tap(name), "no active object " + name);
     public void Tap(string tag, string name) => Assert.True(GameScene.Tap(name, tag), "no active object " + tag + " " + name);
     public void Type(string text) => Assert.True(GameScene.Type(text), "no keyboard open");
