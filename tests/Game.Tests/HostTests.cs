@@ -33,9 +33,7 @@ public class HostTests
         game.Tap("invTile", game.Handler.InventoryTiles.transform.GetChild(0).name);
         game.Tap("InvSellButton");
         game.Tap("ProfileButton");
-        game.Tap("NameChangeStripe");
-        game.Type("Tester");
-        game.Tap("NamechangeConfirm");
+        game.Rename("Tester");
         int gems = game.Save.p_currentGem;
         string[] skins = Skins(game);
         Assert.True(gems > 0);

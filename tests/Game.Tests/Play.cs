@@ -61,6 +61,14 @@ public class Play
         }
     }
 
+    // On the profile page: a new nickname typed and confirmed.
+    public void Rename(string name)
+    {
+        Tap("NameChangeStripe");
+        Type(name);
+        Tap("NamechangeConfirm");
+    }
+
     // The text on screen of the active object of that name (under that parent).
     public string Text(string name, string parent = null) =>
         GameScene.Texts().First(t => t.name == name && (parent == null || t.transform.parent && t.transform.parent.name == parent)).text;

@@ -10,7 +10,7 @@ public class ProfileAndCollectionTests
     {
         var game = new Play();
         game.Tap("ProfileButton");
-        Rename(game, "Nova");
+        game.Rename("Nova");
         game.Tap("ChangeAvatarRight");
         game.Tap("ChangeAvatarRight");
         game.Tap("avtrTile", "20");
@@ -82,11 +82,11 @@ public class ProfileAndCollectionTests
         var game = new Play();
         game.Tap("ProfileButton");
 
-        Rename(game, "SixteenCharacter");
+        game.Rename("SixteenCharacter");
         Assert.Equal("SixteenCharacter", game.Save.p_nickname);
-        Rename(game, "SeventeenCharacte");
+        game.Rename("SeventeenCharacte");
         Assert.Equal("SeventeenCharact", game.Save.p_nickname);
-        Rename(game, "");
+        game.Rename("");
         Assert.Equal("SeventeenCharact", game.Save.p_nickname);
         Assert.Equal("Change Nickname - SeventeenCharact", game.Text("ChangeNickname"));
 
@@ -159,13 +159,6 @@ public class ProfileAndCollectionTests
         game.Tap("colItem", "28");
         Assert.Equal("Item Progress: 1/5 (20%)", game.Text("CollectionCheckItemProgress"));
         Assert.Empty(Engine.Errors);
-    }
-
-    static void Rename(Play game, string name)
-    {
-        game.Tap("NameChangeStripe");
-        game.Type(name);
-        game.Tap("NamechangeConfirm");
     }
 
     static void VisitCollection(Play game)

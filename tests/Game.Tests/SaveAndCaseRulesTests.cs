@@ -60,9 +60,7 @@ public class SaveAndCaseRulesTests
             }
         }
         game.Tap("ProfileButton"); // a new nickname saves
-        game.Tap("NameChangeStripe");
-        game.Type("Tester");
-        game.Tap("NamechangeConfirm");
+        game.Rename("Tester");
         Assert.Equal("Tester", game.Save.p_nickname);
         string[] saved = Snapshot(game.Save);
         Assert.Empty(Engine.Errors);
