@@ -11,9 +11,7 @@ public class RouletteTests
     public void ASpinTakesTheBetOnRedStopsTheWheelOnTheDrawnNumberPaysRedTwiceAndSavesBalanceXPAndCounters()
     {
         var game = Roulette(1000);
-        game.Tap("RouletteBet");
-        game.Type("100");
-        game.Tap("RouletteRedButton");
+        Bet(game, "100", "RouletteRedButton");
         Assert.Equal("900", game.Text("RouletteBalanceNumber"));
         Assert.Equal("100", game.Text("RouletteRedBet"));
 
@@ -87,18 +85,14 @@ public class RouletteTests
         game.Tap("Roulettex2");
         Assert.Equal("250", game.Text("RouletteBetText"));
 
-        game.Tap("RouletteBet");
-        game.Type("200");
-        game.Tap("RouletteRedButton");
+        Bet(game, "200", "RouletteRedButton");
         game.Tap("RouletteBlackButton"); // only the 50 left
         game.Tap("RouletteGreenButton"); // nothing left: flashes red
         Assert.Equal(new[] { "200", "0", "50", "0" }, new[] { "RouletteRedBet", "RouletteGreenBet", "RouletteBlackBet", "RouletteBalanceNumber" }.Select(t => game.Text(t)));
         Assert.Equal((Color)new Color32(255, 0, 0, 255), game.Handler.RouletteBalanceNumber.color);
 
         game.Tap("RouletteClear");
-        game.Tap("RouletteBet");
-        game.Type("9");
-        game.Tap("RouletteRedButton");
+        Bet(game, "9", "RouletteRedButton");
         Assert.Equal("0", game.Text("RouletteRedBet"));
         Assert.True(game.Handler.RouletteSpinGray.activeSelf);
 
