@@ -52,8 +52,6 @@ public class JackpotAndCoinflipTests
     {
         var game = new Play();
         CoinflipScript coinflip = Coinflip(game);
-        game.Tap("JackpotText");
-        game.Tap("CoinflipButton");
         List<saveInfo> stake = JoinWithItsOwnSkins(game, 0);
         double opponent = coinflip.c_CurrentOpponentPrice;
 
@@ -79,12 +77,7 @@ public class JackpotAndCoinflipTests
         var game = new Play();
         game.Give(Deagle, 0); // $29.30
         JackpotScript jackpot = Jackpot(game);
-        game.Tap("JackpotText");
-        game.Tap("JackpotButton");
-        game.Tap("JackpotAddButton");
-        game.Tap("jackTile", "0");
-        game.Tap("JackpotButtonRight");
-        game.Tap("JackpotStartButton");
+        StartJackpot(game, 1, 0);
         game.Wait(5f);
         Assert.InRange(jackpot.JackpotList.Count, 2, 49);
         Assert.Equal("Chance: " + (int)(29.30 / jackpot.totalPrice * 100) + "%", game.Text("JackpotChance"));
@@ -137,8 +130,6 @@ public class JackpotAndCoinflipTests
         {
             game = new Play(seed);
             CoinflipScript coinflip = Coinflip(game);
-            game.Tap("JackpotText");
-            game.Tap("CoinflipButton");
             List<saveInfo> stake = JoinWithItsOwnSkins(game, seed % 6);
             List<string> theirs = coinflip.c_CurrentOpponentWeps.Select(w => w.id2 + ":" + w.quality2 % 5 + ":" + (w.quality2 >= 5)).ToList();
             game.Tap("CoinflipMainStartButton");
@@ -177,8 +168,16 @@ public class JackpotAndCoinflipTests
         Assert.DoesNotContain(PlayJackpot(game, 1, 5).JackpotList, s => banned(s.id));
     }
 
-    // Puts the player's best skins in against bots of that level and waits for the draw and the strip.
+    // A jackpot started (StartJackpot), then the draw and the strip waited for.
     static JackpotScript PlayJackpot(Play game, int skins, int level)
+    {
+        StartJackpot(game, skins, level);
+        WaitFor(game, () => game.Text("JackpotEndedText") != "");
+        return Jackpot(game);
+    }
+
+    // Puts the player's best skins in against bots of that level and starts the jackpot.
+    static void StartJackpot(Play game, int skins, int level)
     {
         game.Tap("JackpotText");
         game.Tap("JackpotButton");
@@ -193,13 +192,14 @@ public class JackpotAndCoinflipTests
         }
         game.Tap("JackpotButtonRight");
         game.Tap("JackpotStartButton");
-        WaitFor(game, () => game.Text("JackpotEndedText") != "");
-        return Jackpot(game);
     }
 
-    // Opens offer i and joins it with skins the player is given that are worth exactly what the offer holds.
+    // From the casino header to the coinflip offers: opens offer i and joins it with skins the player is given that
+    // are worth exactly what the offer holds.
     static List<saveInfo> JoinWithItsOwnSkins(Play game, int offer)
     {
+        game.Tap("JackpotText");
+        game.Tap("CoinflipButton");
         game.Tap("c_JoinButton" + offer);
         List<saveInfo> stake = Coinflip(game).c_CurrentOpponentWeps.Select(w => game.Give(w.id2, w.quality2 % 5, w.quality2 >= 5)).ToList();
         game.Tap("CoinflipOfferJoinButton");
