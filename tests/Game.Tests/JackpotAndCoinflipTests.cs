@@ -113,7 +113,7 @@ public class JackpotAndCoinflipTests
         Assert.StartsWith("You won", game.Text("JackpotEndedText"));
         List<JackpotSkin> others = jackpot.JackpotList.Where(s => mine.All(m => m.uniqueid != s.uniqueid)).ToList();
         Assert.Equal(40, others.Count);
-        Assert.Equal(Keys(mine).Concat(others.Select(s => s.id + ":" + s.worn + ":" + s.stattrak)).OrderBy(k => k), Keys(game.Save.gameSave).OrderBy(k => k));
+        Assert.Equal(Keys(mine).Concat(others.Select(s => SkinKey(s.id, s.worn, s.stattrak))).OrderBy(k => k), Keys(game.Save.gameSave).OrderBy(k => k));
         Assert.Equal(others.Sum(s => s.price), game.Save.s_totalJackpotearn, 6);
 
         // Jackpot lost: two cheap skins against the hardest bots hold next to nothing; the third stays.
@@ -131,7 +131,7 @@ public class JackpotAndCoinflipTests
             game = new Play(seed);
             CoinflipScript coinflip = Coinflip(game);
             List<saveInfo> stake = JoinWithItsOwnSkins(game, seed % 6);
-            List<string> theirs = coinflip.c_CurrentOpponentWeps.Select(w => w.id2 + ":" + w.quality2 % 5 + ":" + (w.quality2 >= 5)).ToList();
+            List<string> theirs = coinflip.c_CurrentOpponentWeps.Select(w => SkinKey(w.id2, w.quality2 % 5, w.quality2 >= 5)).ToList();
             game.Tap("CoinflipMainStartButton");
             WaitFor(game, () => game.Text("CoinflipMainConfirmtext") != "");
             bool won = game.Save.s_totalCoinflipwin == 1;
@@ -224,7 +224,10 @@ public class JackpotAndCoinflipTests
         Assert.True(done());
     }
 
-    static IEnumerable<string> Keys(IEnumerable<saveInfo> skins) => skins.Select(s => s.id + ":" + s.worn + ":" + s.stattrak);
+    // A skin told apart by kind, wear and StatTrak, whichever list it comes from.
+    static string SkinKey(int id, int worn, bool stattrak) => id + ":" + worn + ":" + stattrak;
+
+    static IEnumerable<string> Keys(IEnumerable<saveInfo> skins) => skins.Select(s => SkinKey(s.id, s.worn, s.stattrak));
 
     static JackpotScript Jackpot(Play game) => game.Handler.Jackpot.GetComponent<JackpotScript>();
 
