@@ -7,7 +7,8 @@ namespace DG.Tweening
 {
     public static class ShortcutExtensions
     {
-        static Tween Single(Transform t, Func<float> get, Action<float> set, float endValue, float duration)
+        // A tween of one float of target (a transform, renderer or camera) to endValue.
+        static Tween Single(Component t, Func<float> get, Action<float> set, float endValue, float duration)
         {
             return DOTween.Make(t, get, set, s => endValue, duration, DOTween.Lerp);
         }
@@ -68,7 +69,7 @@ namespace DG.Tweening
 
         public static Tween DOFade(this SpriteRenderer r, float endValue, float duration)
         {
-            return DOTween.Make(r, () => r.color.a, a => r.color = new Color(r.color.r, r.color.g, r.color.b, a), s => endValue, duration, DOTween.Lerp);
+            return Single(r, () => r.color.a, a => r.color = new Color(r.color.r, r.color.g, r.color.b, a), endValue, duration);
         }
 
         public static Tween DOColor(this SpriteRenderer r, Color endValue, float duration)
@@ -78,7 +79,7 @@ namespace DG.Tweening
 
         public static Tween DOOrthoSize(this Camera c, float endValue, float duration)
         {
-            return DOTween.Make(c, () => c.orthographicSize, s => c.orthographicSize = s, s => endValue, duration, DOTween.Lerp);
+            return Single(c, () => c.orthographicSize, s => c.orthographicSize = s, endValue, duration);
         }
 
         // Kills the tweens whose target is this component.
