@@ -15,8 +15,7 @@ static class Program
         string home = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
         GameScene.Build(args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("CASESIM_SAVE") ?? Path.Combine(home, ".casesimulator"));
         Engine.Frame();
-        var shown = new Dictionary<TextMesh, string>();
-        Show(shown);
+        Dictionary<TextMesh, string> shown = Show(new Dictionary<TextMesh, string>());
         for (string line; (line = Console.ReadLine()) != null && line.Trim() != "quit";)
         {
             string[] word = line.Trim().Split(' ', 2);
@@ -39,12 +38,13 @@ static class Program
                     Console.WriteLine("commands: tap [TAG] NAME, type TEXT, wait SECONDS, quit");
                     break;
             }
-            Show(shown);
+            shown = Show(shown);
         }
     }
 
-    // Prints each text on screen that is new or changed since the last time, as "Parent/Object: text".
-    static void Show(Dictionary<TextMesh, string> shown)
+    // Prints each text on screen that is new or changed since the last time (shown), as "Parent/Object: text";
+    // gives back the texts now on screen.
+    static Dictionary<TextMesh, string> Show(Dictionary<TextMesh, string> shown)
     {
         var now = GameScene.Texts().ToDictionary(t => t, t => t.text ?? "");
         foreach (var t in now.Where(t => shown.TryGetValue(t.Key, out string was) ? was != t.Value : t.Value != ""))
@@ -52,10 +52,6 @@ static class Program
             Transform parent = t.Key.transform.parent;
             Console.WriteLine((parent ? parent.name + "/" : "") + t.Key.name + ": " + t.Value.Replace("\n", " / "));
         }
-        shown.Clear();
-        foreach (var t in now)
-        {
-            shown[t.Key] = t.Value;
-        }
+        return now;
     }
 }
