@@ -117,7 +117,7 @@ namespace UnityEngine
         internal IEnumerable<GameObject> AllInTree()
         {
             yield return this;
-            foreach (Transform child in transform.children.ToList())
+            foreach (Transform child in transform.children)
             {
                 foreach (GameObject g in child.gameObject.AllInTree())
                 {
