@@ -49,7 +49,11 @@ public class CaseAndInventoryTests
         Assert.Equal(won.name.Split(" | ")[1], game.Text("itemSkin", skin.uniqueid.ToString()));
         Assert.Empty(Engine.Errors);
 
-        Assert.Equal(skin.id, Assert.Single(game.Restart().Save.gameSave).id);
+        // Quit at once: the XP, the level's gems and the counters were saved with the skin.
+        var shown = (game.Save.p_currentXP, 1, game.Save.p_currentGem, 1);
+        saveData saved = game.Restart().Save;
+        Assert.Equal(skin.id, Assert.Single(saved.gameSave).id);
+        Assert.Equal(shown, (saved.p_currentXP, saved.p_currentLevel, saved.p_currentGem, saved.s_totalSkins));
     }
 
     [Fact]

@@ -222,6 +222,7 @@ public partial class touchHandler : MonoBehaviour {
 			AddXP(3);
 			sScript.s_totalStattrak++;
 		}
+		sScript.Save();
 		
 		int k = itemz.WeaponsDatabase[itemID].quality;
 		float[] sealScales = new float[] { 0.928f, 0.857f, 0.785f, 0.714f, 0.642f, 0.571f, 0.5f };
