@@ -103,6 +103,17 @@ public static class GameScene
         {
             Make(name, th.fade);
         }
+        // The case info text slides and fades in each time a pick shows it again (TextFade, on itself); the strip's
+        // info, shown at each spin, fades its sprite and text out and hides itself 7.5 s later (ContainerFade).
+        th.caseInfoText = Make<TextFade>("caseInfoText");
+        th.caseInfoText.GetComponent<TextFade>().textme = th.caseInfoText;
+        th.containerInfo = Make<ContainerFade>("containerInfo");
+        Make("containerInfoSprite", th.containerInfo).AddComponent<SpriteRenderer>();
+        Make("containerInfoText", th.containerInfo).AddComponent<TextMesh>();
+        th.containerInfo.SetActive(false);
+        // The start button's text is drawn over the button's sprite.
+        th.startButtonText = Make<SortingLayerExposer>("startButtonText");
+        th.startButtonText.GetComponent<SortingLayerExposer>().SortingOrder = 1;
         th.caseicon = new GameObject("selectCaseCaseIcon");
         th.keyicon = Make("selectCaseKeyIcon", null, "itemName");
         th.possibledrops = Make("possibledrops");

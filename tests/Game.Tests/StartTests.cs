@@ -8,59 +8,36 @@ using Xunit;
 public class StartTests
 {
     [Fact]
-    public void TextFadeMovesTheTextInAndFadesItInWhenEnabledThenPutsItBackAndHidesItWhenDisabled()
+    public void APickSlidesAndFadesTheCaseInfoTextInAndASpinsInfoFadesOutAndHidesItself7AndAHalfSecondsAfter()
     {
-        Engine.Reset();
-        GameObject panel = new GameObject("panel");
-        TextFade fade = panel.AddComponent<TextFade>();
-        fade.textme = new GameObject("text");
-        fade.textme.transform.position = new Vector3(0f, 1.5f, 0f);
-        TextMesh text = fade.textme.AddComponent<TextMesh>();
-        Engine.StartScene();
-        Assert.Equal(-0.675f, fade.textme.transform.position.x, 4);
-        Assert.Equal(0f, text.color.a);
-
-        Engine.Run(0.25f);
-        Assert.InRange(fade.textme.transform.position.x, -0.674f, -0.001f);
-        Assert.InRange(text.color.a, 0.01f, 0.99f);
-
-        Engine.Run(0.3f);
-        Assert.Equal(new Vector3(0f, 1.5f, 0f), fade.textme.transform.position);
-        Assert.Equal(1f, text.color.a);
-
-        panel.SetActive(false);
-        Assert.Equal(new Vector3(0f, 1.5f, 0f), fade.textme.transform.position);
-        Assert.False(fade.textme.activeSelf);
-    }
-
-    [Fact]
-    public void ContainerFadeFadesItsRenderersAndTextsOutAndDeactivatesItself7AndAHalfSecondsAfterEnabled()
-    {
-        Engine.Reset();
-        GameObject container = new GameObject("container");
-        GameObject icon = new GameObject("icon");
-        icon.transform.SetParent(container.transform);
-        SpriteRenderer sprite = icon.AddComponent<SpriteRenderer>();
-        sprite.color = new Color(1f, 1f, 1f, 0f);
-        GameObject label = new GameObject("label");
-        label.transform.SetParent(container.transform);
-        TextMesh text = label.AddComponent<TextMesh>();
-        container.AddComponent<ContainerFade>();
-        Engine.StartScene();
-
-        Engine.Run(6.9f);
-        Assert.True(container.activeSelf);
-        Assert.Equal(1f, sprite.color.a);
-        Assert.Equal(1f, text.color.a);
-
-        Engine.Run(0.35f);
-        Assert.InRange(sprite.color.a, 0.01f, 0.99f);
-        Assert.InRange(text.color.a, 0.01f, 0.99f);
-
-        Engine.Run(0.35f);
+        var game = new Play();
+        GameObject info = game.Handler.caseInfoText, container = game.Handler.containerInfo;
+        TextMesh text = info.GetComponent<TextMesh>(), containerText = container.GetComponentsInChildren<TextMesh>(true)[0];
+        SpriteRenderer sprite = container.GetComponentsInChildren<SpriteRenderer>(true)[0];
         Assert.False(container.activeSelf);
-        Assert.Equal(0f, sprite.color.a);
-        Assert.Equal(0f, text.color.a);
+        Assert.Equal(1, game.Handler.startButtonText.GetComponent<MeshRenderer>().sortingOrder);
+
+        game.Tap("selectCaseCaseIcon");
+        game.Wait(0.5f);
+        game.Tap("case1");
+        Assert.InRange(info.transform.position.x, -0.674f, -0.001f);
+        Assert.InRange(text.color.a, 0.01f, 0.99f);
+        game.Wait(0.5f);
+        Assert.Equal(Vector3.zero, info.transform.position);
+        Assert.Equal(1f, text.color.a);
+
+        game.Tap("startButton");
+        Assert.False(info.activeSelf);
+        Assert.True(container.activeSelf);
+        game.Wait(6.8f);
+        Assert.Equal((1f, 1f), (sprite.color.a, containerText.color.a));
+        game.Wait(0.35f);
+        Assert.InRange(sprite.color.a, 0.01f, 0.99f);
+        Assert.InRange(containerText.color.a, 0.01f, 0.99f);
+        game.Wait(0.4f);
+        Assert.False(container.activeSelf);
+        Assert.Equal((0f, 0f), (sprite.color.a, containerText.color.a));
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
