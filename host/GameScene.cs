@@ -96,15 +96,17 @@ public static class GameScene
         swipe.cam = camera;
 
         // Cases: the case screen (hidden until selectCaseCaseIcon opens it) holds the cases, whose colliders
-        // CaseScreenFade turns on and off; the case and key icons; the possible drops; the strip.
+        // CaseScreenFade turns on and off; the case and key icons, hidden with selectCase while a case spins; the
+        // possible drops; the strip.
         th.fade = Make<CaseScreenFade>("fade");
         th.fade.SetActive(false);
         foreach (string name in Expand("case1-25 souvenir1-8 spec1-4 fadeX"))
         {
             Make(name, th.fade);
         }
-        th.caseicon = new GameObject("selectCaseCaseIcon");
-        th.keyicon = Make("selectCaseKeyIcon", null, "itemName");
+        th.selectCase = Make("selectCase");
+        th.caseicon = Make("selectCaseCaseIcon", th.selectCase);
+        th.keyicon = Make("selectCaseKeyIcon", th.selectCase, "itemName");
         th.possibledrops = Make("possibledrops");
         for (int i = 0; i < 20; i++)
         {
@@ -125,6 +127,23 @@ public static class GameScene
             GameObject item = Make("JackpotDropStrip" + i, jackpot.JackpotDropStrip, "itemPic", "itemName", "itemRarity");
             item.transform.localPosition = new Vector3(67.023f + (i - 56) * Step, 3f, 0f);
             jackpot.jackpotSpinGameObjectz[i] = item.transform;
+        }
+
+        // The panels that hold a button only while the scripts show them, hidden until opened: a skin's details, the
+        // purchase to confirm, the shop's page, the coinflip and its pick of a side.
+        th.InventoryDetails = Make("InventoryDetails", null, "InvSellButton", "InvRemoveButton", "invX");
+        th.BuyConfirm = Make("BuyConfirm", null, "BuyConfirmYes", "BuyConfirmNo");
+        th.ShopSkin = Make("ShopSkin");
+        th.ChangeShopPageLeft = Make("ChangeShopPageLeft", th.ShopSkin);
+        th.ChangeShopPageRight = Make("ChangeShopPageRight", th.ShopSkin);
+        coinflip.CoinflipMain = Make("CoinflipMain");
+        coinflip.CoinflipTriggerCT = Make("CoinflipTriggerCT", coinflip.CoinflipMain).GetComponent<BoxCollider2D>();
+        coinflip.CoinflipTriggerT = Make("CoinflipTriggerT", coinflip.CoinflipMain).GetComponent<BoxCollider2D>();
+        coinflip.CoinflipPickSide = Make("CoinflipPickSide", coinflip.CoinflipMain);
+        coinflip.CoinflipSideAcceptButton = Make("CoinflipSideAcceptButton", coinflip.CoinflipPickSide);
+        foreach (GameObject panel in new[] { th.InventoryDetails, th.BuyConfirm, th.ShopSkin, coinflip.CoinflipMain, coinflip.CoinflipPickSide })
+        {
+            panel.SetActive(false);
         }
 
         // The inventory's three filter lists (FilterQualityMain..2 open them), each with the choices its texts name;

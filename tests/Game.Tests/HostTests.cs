@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 // The start: the host's scene runs the game on a new or a kept save.
@@ -62,6 +63,30 @@ public class HostTests
         Assert.Equal(2, game.Save.s_totalTime);
 
         Assert.Equal(2, game.Restart().Save.s_totalTime);
+    }
+
+    [Fact]
+    public void AButtonThePhoneHidesCannotBeTappedAndTheCaseScreenStaysShutWhileACaseSpins()
+    {
+        // No skin's details, purchase, shop page or coinflip open yet.
+        var game = new Play();
+        foreach (string button in new[] { "InvRemoveButton", "BuyConfirmYes", "BuyConfirmNo", "ChangeShopPageLeft", "CoinflipSideAcceptButton", "CoinflipTriggerT" })
+        {
+            Assert.False(GameScene.Tap(button), button);
+        }
+        Assert.Equal(0, game.Save.p_currentGem);
+        Assert.Empty(game.Save.gameSave);
+
+        // During a spin no other case can be picked; the spin ends in its skin.
+        game.PickCase();
+        game.Tap("startButton");
+        game.Wait(2f);
+        Assert.False(GameScene.Tap("selectCaseCaseIcon"));
+        Assert.False(GameScene.Tap("selectCaseKeyIcon"));
+        Assert.False(GameScene.Tap("case2"));
+        game.Wait(8f);
+        Assert.Single(game.Save.gameSave);
+        Assert.Empty(Engine.Errors);
     }
 
     static string[] Skins(Play game) =>
