@@ -91,6 +91,30 @@ public class SaveAndCaseRulesTests
         Assert.Empty(Engine.Errors);
     }
 
+    [Fact]
+    public void TheChromaKnifeTileGivesOnlyTheChromaCasesOwnKnivesInAChromaFinish()
+    {
+        var game = new Play();
+        game.PickCase("case19"); // crate 32 and its special tile, the chroma knife
+        Assert.Contains(game.Handler.list, w => w.id == 592);
+        // Every tile of the strip drawn from the rare grade, so each spin stops on the special tile.
+        var chances = (int[])typeof(touchHandler).GetField("chances", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.Handler);
+        new[] { 0, 0, 0, 0, 0, 0, 100000 }.CopyTo(chances, 0);
+        for (int i = 0; i < 8; i++)
+        {
+            game.Tap("startButton");
+            game.Wait(10f);
+            game.Tap("startButton");
+        }
+
+        string[] finishes = { "Damascus Steel", "Doppler", "Marble Fade", "Tiger Tooth", "Rust Coat", "Ultraviolet" };
+        Weapon[] won = game.Save.gameSave.Select(s => game.Weapons[s.id]).ToArray();
+        Assert.Equal(8, won.Length);
+        Assert.All(won, w => Assert.Equal((6, 41), (w.quality, w.collection))); // Bayonet, Flip, Gut, Karambit, M9
+        Assert.All(won, w => Assert.Contains(w.name.Split(" | ")[1], finishes));
+        Assert.Empty(Engine.Errors);
+    }
+
     static readonly FieldInfo[] Fields = typeof(saveData).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
 
     // Each field of the save as name=value, the inventory's skins and the arrays in full.

@@ -95,7 +95,7 @@ public partial class touchHandler : MonoBehaviour {
 		else if (itemID == 592) {
 			List <Weapon> tempList = new List<Weapon>();
 			IEnumerable<Weapon> filteredWeapon = from Weapon weapons in itemz.WeaponsDatabase
-				where weapons.quality == 6 && 
+				where weapons.quality == 6 && weapons.collection == 41 &&
 					(weapons.name.Contains("Damascus Steel") || weapons.name.Contains("Doppler") || weapons.name.Contains("Marble Fade")
 					|| weapons.name.Contains("Tiger Tooth") || weapons.name.Contains("Rust Coat") || weapons.name.Contains("Ultraviolet"))
 						select weapons;
