@@ -13,6 +13,7 @@ public class TextSize {
 	public float GetTextWidth(string s)
 	{
 		float width = 0;
+		textMesh.font.RequestCharactersInTexture(s, textMesh.fontSize, textMesh.fontStyle);
 		foreach (char c in s)
 		{
 			CharacterInfo info;

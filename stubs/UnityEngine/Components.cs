@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): the components and assets the scripts use. Nothing is drawn or heard:
 // renderers, text, audio and particles keep their values; the camera converts between screen and world.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -34,15 +35,25 @@ namespace UnityEngine
         public int advance;
     }
 
-    // The stand-in font gives every glyph the same advance: half its size.
+    // The stand-in font is dynamic, as the game's fonts are: a glyph has its info only once it was requested at that
+    // size and style. Every glyph has the same advance: half its size.
     public class Font : Object
     {
         public int fontSize = 32;
+        readonly HashSet<(char, int, FontStyle)> requested = new HashSet<(char, int, FontStyle)>();
+
+        public void RequestCharactersInTexture(string characters, int size = 0, FontStyle style = FontStyle.Normal)
+        {
+            foreach (char ch in characters)
+            {
+                requested.Add((ch, size > 0 ? size : fontSize, style));
+            }
+        }
 
         public bool GetCharacterInfo(char ch, out CharacterInfo info, int size = 0, FontStyle style = FontStyle.Normal)
         {
             info = new CharacterInfo { advance = (size > 0 ? size : fontSize) / 2 };
-            return true;
+            return requested.Contains((ch, size > 0 ? size : fontSize, style));
         }
     }
 

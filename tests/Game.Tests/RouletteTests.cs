@@ -26,6 +26,8 @@ public class RouletteTests
         Assert.Equal((gems - 100).ToString("N0"), game.Text("RouletteBalanceNumber")); // the bet stays on red
         Assert.Equal(won ? "<color=#4FB82AFF>You win!</color>\n" : "<color=#C11B1BFF>You lose!</color>\n", game.Text("RouletteResultText"));
         Assert.Equal(won ? "+100" : "-100", game.Text("RouletteResultNumber"));
+        // The gem stands right after the number shown, its glyphs measured in the font (1.6 wide each in the stand-in's).
+        Assert.Equal(-0.032f + 1.6f * 4, game.Handler.RouletteResultGem.transform.localPosition.x, 3);
         Assert.True(game.Handler.RouletteResult.activeSelf);
         Assert.Empty(Engine.Errors);
 
