@@ -302,7 +302,7 @@ public class swipeList : MonoBehaviour {
                 ListKnifeItems[i].transform.parent = KnifeListParent;
                 ListKnifeItems[i].transform.localPosition = new Vector3(0, 0 + (-1.017f * i), 1);
                 ListKnifeItems[i].name = CollectionKnifeItems[i].name;
-                ListItems[i].SetActive(false);
+                ListKnifeItems[i].SetActive(false);
 
                 foreach (Transform child in ListKnifeItems[i].transform) {
                     if (child.gameObject.name == "CollectionItemName") {
@@ -341,7 +341,7 @@ public class swipeList : MonoBehaviour {
                             stattrak = true;
                         }
                         for (int ii = 0; ii < noStattrakCollection.Count(); ii++) {
-                            if (CollectionItems[i].collectionId[0] == noStattrakCollection[ii]) {
+                            if (itemsDB.WeaponsDatabase[CountListKnife[i][0]].collection == noStattrakCollection[ii]) {
                                 stattrak = true;
                             }
                         }
@@ -504,7 +504,7 @@ public class swipeList : MonoBehaviour {
         } else if (lastLevel > 40) {
             nextLevelXPDiff = 50;
             if (!ignoreFirstLevelXP) {
-                nextLevelXPProg = saveScr.collectionLastCount + 50 - (collectionLevelExp[40] + (currentLevel - 40) * 50);            
+                nextLevelXPProg = saveScr.collectionLastCount - (collectionLevelExp[40] + (lastLevel - 40) * 50);            
             } else {
                 nextLevelXPProg = 0;
             }
@@ -626,7 +626,7 @@ public class swipeList : MonoBehaviour {
             level++;
         }
         int i2 = 0;
-        while (collectionLevelExp.Last() + 19 + i2 * 50 < xp) {
+        while (collectionLevelExp.Last() + 49 + i2 * 50 < xp) {
             i2++;
         }
         return level + i2;

@@ -833,7 +833,7 @@ public class CoinflipScript : MonoBehaviour {
             }
         }
         // FIRST OF ALL -- RNG
-		double check = UnityEngine.Random.Range(0, 100);
+		double check = UnityEngine.Random.Range(0f, 100f);
         if (check < (c_CurrentPlayerPrice / (c_CurrentPlayerPrice + c_CurrentOpponentPrice)) * 100)
         {
             winner = CoinflipPlayerSide;

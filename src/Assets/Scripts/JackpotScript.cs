@@ -248,7 +248,7 @@ public class JackpotScript : MonoBehaviour {
 
 			for (int i = 0; i < jackpotSpinGameObjectz.Length; i++) {
 
-				double randomSpawn = Random.Range (0, 100);
+				double randomSpawn = Random.Range (0f, 100f);
 				if (randomSpawn < playerChances) {  // every skin has playerchance chance to get player's skin
 				                                    // weighted chance
 					jackpotSpinitemName [i].text = sScr.p_nickname;
@@ -260,7 +260,7 @@ public class JackpotScript : MonoBehaviour {
 					int spawnIndex = 0;
 					for (int j = 0; j < playersAmount; j++) {
 						if (spawnChance > jackpotPlayersChances [j]) {
-							spawnIndex = j;
+							spawnIndex = j + 1;
 						}
 					}
 
@@ -332,9 +332,10 @@ public class JackpotScript : MonoBehaviour {
 					} while (JackpotCheckSkin (randomMedal) != true);
 
 					randomWear = Random.Range (0, 5);
+					randomStattrak = false;
 
 					if (Random.Range(0,100) < 20) {
-						if (pricez.PricesDatabase [randomMedal].p_price [randomWear + 5] > 0) {
+						if (pricez.PricesDatabase [randomMedal].p_price [5 + (4 - randomWear)] > 0) {
 							randomStattrak = true;
 						} else {
 							randomStattrak = false;
@@ -350,9 +351,10 @@ public class JackpotScript : MonoBehaviour {
 						} while (JackpotCheckSkin (randomMedal) != true);
 
 						randomWear = Random.Range (0, 5);
+						randomStattrak = false;
 
 						if (Random.Range(0,100) < 20) {
-							if (pricez.PricesDatabase [randomMedal].p_price [randomWear + 5] > 0) {
+							if (pricez.PricesDatabase [randomMedal].p_price [5 + (4 - randomWear)] > 0) {
 								randomStattrak = true;
 							} else {
 								randomStattrak = false;
@@ -368,9 +370,10 @@ public class JackpotScript : MonoBehaviour {
 						} while (JackpotCheckSkin (randomMedal) != true);
 
 						randomWear = Random.Range (0, 5);
+						randomStattrak = false;
 
 						if (Random.Range(0,100) < 20) {
-							if (pricez.PricesDatabase [randomMedal].p_price [randomWear + 5] > 0) {
+							if (pricez.PricesDatabase [randomMedal].p_price [5 + (4 - randomWear)] > 0) {
 								randomStattrak = true;
 							} else {
 								randomStattrak = false;
@@ -386,9 +389,10 @@ public class JackpotScript : MonoBehaviour {
 						} while (JackpotCheckSkin (randomMedal) != true);
 
 						randomWear = Random.Range (0, 5);
+						randomStattrak = false;
 
 						if (Random.Range(0,100) < 20) {
-							if (pricez.PricesDatabase [randomMedal].p_price [randomWear + 5] > 0) {
+							if (pricez.PricesDatabase [randomMedal].p_price [5 + (4 - randomWear)] > 0) {
 								randomStattrak = true;
 							} else {
 								randomStattrak = false;
@@ -404,9 +408,10 @@ public class JackpotScript : MonoBehaviour {
 						} while (JackpotCheckSkin (randomMedal) != true);
 
 						randomWear = Random.Range (0, 5);
+						randomStattrak = false;
 
 						if (Random.Range(0,100) < 20) {
-							if (pricez.PricesDatabase [randomMedal].p_price [randomWear + 5] > 0) {
+							if (pricez.PricesDatabase [randomMedal].p_price [5 + (4 - randomWear)] > 0) {
 								randomStattrak = true;
 							} else {
 								randomStattrak = false;
@@ -422,9 +427,10 @@ public class JackpotScript : MonoBehaviour {
 						} while (JackpotCheckSkin (randomMedal) != true);
 
 						randomWear = Random.Range (0, 5);
+						randomStattrak = false;
 
 						if (Random.Range(0,100) < 20) {
-							if (pricez.PricesDatabase [randomMedal].p_price [randomWear + 5] > 0) {
+							if (pricez.PricesDatabase [randomMedal].p_price [5 + (4 - randomWear)] > 0) {
 								randomStattrak = true;
 							} else {
 								randomStattrak = false;

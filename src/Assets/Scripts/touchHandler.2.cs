@@ -3009,7 +3009,7 @@ public partial class touchHandler : MonoBehaviour {
 					ShopSkinPage = 0;
 					RefreshShopSkin();
 					
-					ShopSkinCollectionText.text = "Souvenir Cobblestone";
+					ShopSkinCollectionText.text = "The Assault Collection";
 					Camera.main.transform.position = new Vector3 (40, 10, -9);
 					ShopMenu.SetActive(false);
 					ShopSkin.SetActive(true);
