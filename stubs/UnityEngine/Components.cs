@@ -46,15 +46,18 @@ namespace UnityEngine
         {
             foreach (char ch in characters)
             {
-                requested.Add((ch, size > 0 ? size : fontSize, style));
+                requested.Add((ch, Size(size), style));
             }
         }
 
         public bool GetCharacterInfo(char ch, out CharacterInfo info, int size = 0, FontStyle style = FontStyle.Normal)
         {
-            info = new CharacterInfo { advance = (size > 0 ? size : fontSize) / 2 };
-            return requested.Contains((ch, size > 0 ? size : fontSize, style));
+            info = new CharacterInfo { advance = Size(size) / 2 };
+            return requested.Contains((ch, Size(size), style));
         }
+
+        // A size of 0 is the font's own.
+        int Size(int size) => size > 0 ? size : fontSize;
     }
 
     public class TextMesh : Component
