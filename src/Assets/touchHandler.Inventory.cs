@@ -5,124 +5,123 @@ public partial class touchHandler : MonoBehaviour {
 	
 	void refreshInventory()
 	{
-		List<saveInfo> asdf = new List<saveInfo>();
-		float asdfff = 0;
-		asdf = sScript.gameSave;
-		for(int l=0; l<asdf.Count; l++)
+		List<saveInfo> items = sScript.gameSave;
+		float inventoryValue = 0;
+		for(int l=0; l<items.Count; l++)
 		{
-			if(pricez.PricesDatabase[asdf[l].id].p_price[(asdf[l].stattrak ? 5 : 0) + 4-asdf[l].worn] > 0)
+			if(pricez.PricesDatabase[items[l].id].p_price[(items[l].stattrak ? 5 : 0) + 4-items[l].worn] > 0)
 			{
-				asdfff += (float)pricez.PricesDatabase[asdf[l].id].p_price[(asdf[l].stattrak ? 5 : 0) + 4-asdf[l].worn];
+				inventoryValue += (float)pricez.PricesDatabase[items[l].id].p_price[(items[l].stattrak ? 5 : 0) + 4-items[l].worn];
 			}
 		}
-		InvValue.text = "<color=#FADB47>$" + asdfff.ToString("F") + "</color>";
+		InvValue.text = "<color=#FADB47>$" + inventoryValue.ToString("F") + "</color>";
 		InvBalanceText.text = sScript.p_currentGem.ToString("N0");
-		int aaa = 0;
+		int itemCount = 0;
 		if(FilterData[0] == 0 && FilterData[1] == 0 && FilterData[2] == 0)
 		{
-			asdf = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).ToList();
-			aaa = asdf.Count();
+			items = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).ToList();
+			itemCount = items.Count();
 		}
 		else if(FilterData[0] != 0 && FilterData[1] == 0 && FilterData[2] == 0)
 		{
 			if(FilterData[0] == 1)
 			{
-				asdf = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).Where(o => o.stattrak == true).ToList();
-				aaa = asdf.Count();
+				items = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).Where(o => o.stattrak == true).ToList();
+				itemCount = items.Count();
 			}
 			else if(FilterData[0] == 2)
 			{
-				asdf = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).Where(o => o.stattrak == false).ToList();
-				aaa = asdf.Count();
+				items = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).Where(o => o.stattrak == false).ToList();
+				itemCount = items.Count();
 			}
 		}
 		else if(FilterData[0] == 0 && FilterData[1] != 0 && FilterData[2] == 0)
 		{
-			asdf = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).ToList();
-			aaa = asdf.Count();
-			for(int i=aaa-1; i>=0; i--)
+			items = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).ToList();
+			itemCount = items.Count();
+			for(int i=itemCount-1; i>=0; i--)
 			{
-				if(itemz.WeaponsDatabase[asdf[i].id].type != FilterData[1])
+				if(itemz.WeaponsDatabase[items[i].id].type != FilterData[1])
 				{
-					asdf.RemoveAt(i);
+					items.RemoveAt(i);
 				}
 			}
-			aaa = asdf.Count();
+			itemCount = items.Count();
 		}
 		else if(FilterData[0] == 0 && FilterData[1] == 0 && FilterData[2] != 0)
 		{
-			asdf = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).Where(o => o.quality == (FilterData[2] - 1)).ToList();
-			aaa = asdf.Count();
+			items = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).Where(o => o.quality == (FilterData[2] - 1)).ToList();
+			itemCount = items.Count();
 		}
 		else if(FilterData[0] != 0 && FilterData[1] != 0 && FilterData[2] == 0)
 		{
 			if(FilterData[0] == 1)
 			{
-				asdf = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).Where(o => o.stattrak == true).ToList();
-				aaa = asdf.Count();
+				items = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).Where(o => o.stattrak == true).ToList();
+				itemCount = items.Count();
 			}
 			else if(FilterData[0] == 2)
 			{
-				asdf = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).Where(o => o.stattrak == false).ToList();
-				aaa = asdf.Count();
+				items = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).Where(o => o.stattrak == false).ToList();
+				itemCount = items.Count();
 			}
-			for(int i=aaa-1; i>=0; i--)
+			for(int i=itemCount-1; i>=0; i--)
 			{
-				if(itemz.WeaponsDatabase[asdf[i].id].type != FilterData[1])
+				if(itemz.WeaponsDatabase[items[i].id].type != FilterData[1])
 				{
-					asdf.RemoveAt(i);
+					items.RemoveAt(i);
 				}
 			}
-			aaa = asdf.Count();
+			itemCount = items.Count();
 		}
 		else if(FilterData[0] != 0 && FilterData[1] == 0 && FilterData[2] != 0)
 		{
 			if(FilterData[0] == 1)
 			{
-				asdf = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).Where(o => o.stattrak == true && o.quality == (FilterData[2] - 1)).ToList();
-				aaa = asdf.Count();
+				items = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).Where(o => o.stattrak == true && o.quality == (FilterData[2] - 1)).ToList();
+				itemCount = items.Count();
 			}
 			else if(FilterData[0] == 2)
 			{
-				asdf = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).Where(o => o.stattrak == false && o.quality == (FilterData[2] - 1)).ToList();
-				aaa = asdf.Count();
+				items = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).Where(o => o.stattrak == false && o.quality == (FilterData[2] - 1)).ToList();
+				itemCount = items.Count();
 			}
 		}
 		else if(FilterData[0] == 0 && FilterData[1] != 0 && FilterData[2] != 0)
 		{
-			asdf = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).Where(o => o.quality == (FilterData[2] - 1)).ToList();
-			aaa = asdf.Count();
-			for(int i=aaa-1; i>=0; i--)
+			items = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).Where(o => o.quality == (FilterData[2] - 1)).ToList();
+			itemCount = items.Count();
+			for(int i=itemCount-1; i>=0; i--)
 			{
-				if(itemz.WeaponsDatabase[asdf[i].id].type != FilterData[1])
+				if(itemz.WeaponsDatabase[items[i].id].type != FilterData[1])
 				{
-					asdf.RemoveAt(i);
+					items.RemoveAt(i);
 				}
 			}
-			aaa = asdf.Count();
+			itemCount = items.Count();
 		}
 		else if(FilterData[0] != 0 && FilterData[1] != 0 && FilterData[2] != 0)
 		{
 			if(FilterData[0] == 1)
 			{
-				asdf = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).Where(o => o.stattrak == true && o.quality == (FilterData[2] - 1)).ToList();
-				aaa = asdf.Count();
+				items = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).Where(o => o.stattrak == true && o.quality == (FilterData[2] - 1)).ToList();
+				itemCount = items.Count();
 			}
 			else if(FilterData[0] == 2)
 			{
-				asdf = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).Where(o => o.stattrak == false && o.quality == (FilterData[2] - 1)).ToList();
-				aaa = asdf.Count();
+				items = sScript.gameSave.OrderByDescending(o => o.quality).ThenByDescending(o => pricez.PricesDatabase[o.id].p_price[(o.stattrak ? 5 : 0) + 4-o.worn]).Where(o => o.stattrak == false && o.quality == (FilterData[2] - 1)).ToList();
+				itemCount = items.Count();
 			}
-			for(int i=aaa-1; i>=0; i--)
+			for(int i=itemCount-1; i>=0; i--)
 			{
-				if(itemz.WeaponsDatabase[asdf[i].id].type != FilterData[1])
+				if(itemz.WeaponsDatabase[items[i].id].type != FilterData[1])
 				{
-					asdf.RemoveAt(i);
+					items.RemoveAt(i);
 				}
 			}
-			aaa = asdf.Count();
+			itemCount = items.Count();
 		}
-		if(aaa == 0)
+		if(itemCount == 0)
 		{
 			InventoryInfoText.SetActive(true);
 		}
@@ -131,11 +130,11 @@ public partial class touchHandler : MonoBehaviour {
 			InventoryInfoText.SetActive(false);
 		}
 		selectedItem = -1;
-		int aa = asdf.Count;
-		int ss = (aa-1)/12;
-		if(currentPage>ss)
+		int count = items.Count;
+		int maxPage = (count-1)/12;
+		if(currentPage>maxPage)
 		{
-			currentPage = ss;
+			currentPage = maxPage;
 		}
 		if(currentPage<0)
 		{
@@ -149,7 +148,7 @@ public partial class touchHandler : MonoBehaviour {
 		{
 			FadeLeft.gameObject.SetActive(true);
 		}
-		if(currentPage==ss)
+		if(currentPage==maxPage)
 		{
 			FadeRight.gameObject.SetActive(false);
 		}
@@ -158,90 +157,87 @@ public partial class touchHandler : MonoBehaviour {
 			FadeRight.gameObject.SetActive(true);
 		}
 
-		int bb = currentPage*12;
-		int sdf = 0;
-		PageText.GetComponent<TextMesh>().text = "Page " + (currentPage+1) + "/" + (ss+1);
-		ItemsText.GetComponent<TextMesh>().text = aa.ToString() + " items";
+		int index = currentPage*12;
+		int st = 0;
+		PageText.GetComponent<TextMesh>().text = "Page " + (currentPage+1) + "/" + (maxPage+1);
+		ItemsText.GetComponent<TextMesh>().text = count.ToString() + " items";
 		foreach(Transform slots in InventoryTiles.transform)
 		{
 			
-			if(bb < aa)
+			if(index < count)
 			{
 				slots.gameObject.SetActive(false);
-				slots.name = asdf[bb].uniqueid.ToString();
+				slots.name = items[index].uniqueid.ToString();
 				foreach(Transform child in slots.transform)
 				{
 					if(child.name == "itemName")
 					{
-						child.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[asdf[bb].id].name.Substring(0, itemz.WeaponsDatabase[asdf[bb].id].name.IndexOf("|")-1);
-						if(asdf[bb].stattrak)
+						child.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[items[index].id].name.Substring(0, itemz.WeaponsDatabase[items[index].id].name.IndexOf("|")-1);
+						if(items[index].stattrak)
 						{
 							child.GetComponent<TextMesh>().text = "StatTrak™ " + child.GetComponent<TextMesh>().text;
 						}
 					}
 					else if(child.name == "itemNameShadow")
 					{
-						child.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[asdf[bb].id].name.Substring(0, itemz.WeaponsDatabase[asdf[bb].id].name.IndexOf("|")-1);
-						if(asdf[bb].stattrak)
+						child.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[items[index].id].name.Substring(0, itemz.WeaponsDatabase[items[index].id].name.IndexOf("|")-1);
+						if(items[index].stattrak)
 						{
 							child.GetComponent<TextMesh>().text = "StatTrak™ " + child.GetComponent<TextMesh>().text;
-							sdf = 5;
+							st = 5;
 						}
 						else
 						{
-							sdf = 0;
+							st = 0;
 						}
 					}
 					else if(child.name == "itemSkin")
 					{
-						child.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[asdf[bb].id].name.Substring(itemz.WeaponsDatabase[asdf[bb].id].name.IndexOf("|")+2, itemz.WeaponsDatabase[asdf[bb].id].name.Length-itemz.WeaponsDatabase[asdf[bb].id].name.IndexOf("|")-2);
+						child.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[items[index].id].name.Substring(itemz.WeaponsDatabase[items[index].id].name.IndexOf("|")+2, itemz.WeaponsDatabase[items[index].id].name.Length-itemz.WeaponsDatabase[items[index].id].name.IndexOf("|")-2);
 					}
 					else if(child.name == "itemSkinShadow")
 					{
-						child.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[asdf[bb].id].name.Substring(itemz.WeaponsDatabase[asdf[bb].id].name.IndexOf("|")+2, itemz.WeaponsDatabase[asdf[bb].id].name.Length-itemz.WeaponsDatabase[asdf[bb].id].name.IndexOf("|")-2);
+						child.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[items[index].id].name.Substring(itemz.WeaponsDatabase[items[index].id].name.IndexOf("|")+2, itemz.WeaponsDatabase[items[index].id].name.Length-itemz.WeaponsDatabase[items[index].id].name.IndexOf("|")-2);
 					}
 					else if(child.name == "itemPic")
 					{
-						SpriteRenderer rend = child.GetComponent<SpriteRenderer>();
-						Sprite TextureSheet = dictSprites[itemz.WeaponsDatabase[asdf[bb].id].sprite];
-						child.GetComponent<SpriteRenderer>().sprite = TextureSheet;
-						rend.sprite = TextureSheet;
+						child.GetComponent<SpriteRenderer>().sprite = dictSprites[itemz.WeaponsDatabase[items[index].id].sprite];
 					}
 					else if(child.name == "itemRarity")
 					{
-						if(itemz.WeaponsDatabase[asdf[bb].id].quality >= 0 && itemz.WeaponsDatabase[asdf[bb].id].quality <= 6)
+						if(itemz.WeaponsDatabase[items[index].id].quality >= 0 && itemz.WeaponsDatabase[items[index].id].quality <= 6)
 						{
-							child.GetComponent<SpriteRenderer>().color = RarityColors[itemz.WeaponsDatabase[asdf[bb].id].quality];
+							child.GetComponent<SpriteRenderer>().color = RarityColors[itemz.WeaponsDatabase[items[index].id].quality];
 						}
 					}
 					else if(child.name == "itemQuality")
 					{
-						if(asdf[bb].worn == 0)
+						if(items[index].worn == 0)
 						{
 							child.GetComponent<TextMesh>().text = "Factory New";
 						}
-						if(asdf[bb].worn == 1)
+						if(items[index].worn == 1)
 						{
 							child.GetComponent<TextMesh>().text = "Minimal Wear";
 						}
-						if(asdf[bb].worn == 2)
+						if(items[index].worn == 2)
 						{
 							child.GetComponent<TextMesh>().text = "Field-Tested";
 						}
-						if(asdf[bb].worn == 3)
+						if(items[index].worn == 3)
 						{
 							child.GetComponent<TextMesh>().text = "Well-Worn";
 						}
-						if(asdf[bb].worn == 4)
+						if(items[index].worn == 4)
 						{
 							child.GetComponent<TextMesh>().text = "Battle-Scarred";
 						}
 					}
 					else if(child.name == "itemPrice")
 					{
-						if(pricez.PricesDatabase[asdf[bb].id].p_price[sdf + 4-asdf[bb].worn] > 0)
+						if(pricez.PricesDatabase[items[index].id].p_price[st + 4-items[index].worn] > 0)
 						{
-							child.GetComponent<TextMesh>().text = "$" + pricez.PricesDatabase[asdf[bb].id].p_price[sdf + 4-asdf[bb].worn].ToString("F");
+							child.GetComponent<TextMesh>().text = "$" + pricez.PricesDatabase[items[index].id].p_price[st + 4-items[index].worn].ToString("F");
 						}
 						else
 						{
@@ -250,9 +246,9 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(child.name == "itemPriceShadow")
 					{
-						if(pricez.PricesDatabase[asdf[bb].id].p_price[sdf + 4-asdf[bb].worn] > 0)
+						if(pricez.PricesDatabase[items[index].id].p_price[st + 4-items[index].worn] > 0)
 						{
-							child.GetComponent<TextMesh>().text = "$" + pricez.PricesDatabase[asdf[bb].id].p_price[sdf + 4-asdf[bb].worn].ToString("F");
+							child.GetComponent<TextMesh>().text = "$" + pricez.PricesDatabase[items[index].id].p_price[st + 4-items[index].worn].ToString("F");
 						}
 						else
 						{
@@ -266,7 +262,7 @@ public partial class touchHandler : MonoBehaviour {
 			{
 				slots.gameObject.SetActive(false);
 			}
-			bb++;
+			index++;
 		}
 	}
 
