@@ -147,14 +147,12 @@ public partial class touchHandler : MonoBehaviour {
                         if (grandChild.name == "itemName") {
                             grandChild.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[contractSelectedItems[contractIndex].id].name.Substring(0, (itemz.WeaponsDatabase[contractSelectedItems[contractIndex].id].name.IndexOf("|") - 1));
                             if (contractSelectedItems[contractIndex].stattrak == true) {
-                                string itemname = "StatTrak™ " + grandChild.GetComponent<TextMesh>().text;
-                                grandChild.GetComponent<TextMesh>().text = itemname;
+                                grandChild.GetComponent<TextMesh>().text = "StatTrak™ " + grandChild.GetComponent<TextMesh>().text;
                             }
                         } else if (grandChild.name == "itemNameShadow") {
                             grandChild.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[contractSelectedItems[contractIndex].id].name.Substring(0, (itemz.WeaponsDatabase[contractSelectedItems[contractIndex].id].name.IndexOf("|") - 1));
                             if (contractSelectedItems[contractIndex].stattrak == true) {
-                                string itemname = "StatTrak™ " + grandChild.GetComponent<TextMesh>().text;
-                                grandChild.GetComponent<TextMesh>().text = itemname;
+                                grandChild.GetComponent<TextMesh>().text = "StatTrak™ " + grandChild.GetComponent<TextMesh>().text;
                             }
                         } else if (grandChild.name == "itemSkin") {
                             grandChild.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[contractSelectedItems[contractIndex].id].name.Substring((itemz.WeaponsDatabase[contractSelectedItems[contractIndex].id].name.IndexOf("|") + 2), (itemz.WeaponsDatabase[contractSelectedItems[contractIndex].id].name.Length - (itemz.WeaponsDatabase[contractSelectedItems[contractIndex].id].name.IndexOf("|") + 2)));
@@ -254,14 +252,12 @@ public partial class touchHandler : MonoBehaviour {
                         if (grandChild.name == "itemName") {
                             grandChild.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[conSorted[index].id].name.Substring(0, (itemz.WeaponsDatabase[conSorted[index].id].name.IndexOf("|") - 1));
                             if (conSorted[index].stattrak == true) {
-                                string itemname = "StatTrak™ " + grandChild.GetComponent<TextMesh>().text;
-                                grandChild.GetComponent<TextMesh>().text = itemname;
+                                grandChild.GetComponent<TextMesh>().text = "StatTrak™ " + grandChild.GetComponent<TextMesh>().text;
                             }
                         } else if (grandChild.name == "itemNameShadow") {
                             grandChild.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[conSorted[index].id].name.Substring(0, (itemz.WeaponsDatabase[conSorted[index].id].name.IndexOf("|") - 1));
                             if (conSorted[index].stattrak == true) {
-                                string itemname = "StatTrak™ " + grandChild.GetComponent<TextMesh>().text;
-                                grandChild.GetComponent<TextMesh>().text = itemname;
+                                grandChild.GetComponent<TextMesh>().text = "StatTrak™ " + grandChild.GetComponent<TextMesh>().text;
                                 st = 5;
                             } else {
                                 st = 0;
@@ -274,10 +270,7 @@ public partial class touchHandler : MonoBehaviour {
                             grandChild.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[conSorted[index].id].name.Substring((itemz.WeaponsDatabase[conSorted[index].id].name.IndexOf("|") + 2), (itemz.WeaponsDatabase[conSorted[index].id].name.Length - (itemz.WeaponsDatabase[conSorted[index].id].name.IndexOf("|") + 2)));
 
                         } else if (grandChild.name == "itemPic") {
-                            SpriteRenderer itemPic = grandChild.GetComponent<SpriteRenderer>();
-                            Sprite tempSprite = dictSprites[itemz.WeaponsDatabase[conSorted[index].id].sprite];
-                            grandChild.GetComponent<SpriteRenderer>().sprite = tempSprite;
-                            itemPic.sprite = tempSprite;
+                            grandChild.GetComponent<SpriteRenderer>().sprite = dictSprites[itemz.WeaponsDatabase[conSorted[index].id].sprite];
                         } else if (grandChild.name == "itemRarity") {
                             if (itemz.WeaponsDatabase[conSorted[index].id].quality >= 0 && itemz.WeaponsDatabase[conSorted[index].id].quality <= 6) {
                                 grandChild.GetComponent<SpriteRenderer>().color = RarityColors[itemz.WeaponsDatabase[conSorted[index].id].quality];
@@ -330,9 +323,7 @@ public partial class touchHandler : MonoBehaviour {
                 sScript.p_currentXP -= LevelXPNeeded[sScript.p_currentLevel];
                 sScript.p_currentLevel++;
 
-                int amount = 0;
-
-                amount = 100 * sScript.p_currentLevel + (UnityEngine.Random.Range(0, 26) * 10);
+                int amount = 100 * sScript.p_currentLevel + (UnityEngine.Random.Range(0, 26) * 10);
 
                 Notification.transform.localPosition = new Vector3(0, 7.1f, 0);
                 RewardMain.transform.localPosition = new Vector3(0, -0.48f, 0);
@@ -354,18 +345,16 @@ public partial class touchHandler : MonoBehaviour {
                 Notification.transform.DOLocalMoveY(3.35f, 0.5f).SetDelay(2).SetEase(Ease.OutBounce).OnComplete(() => {
                     unbox4.GetComponent<AudioSource>().Play();
 
-                    int xzy = 0;
+                    int timer = 0;
                     DOTween.To(() => {
-                        return xzy;
+                        return timer;
                     }, (int x) => {
-                        xzy = x;
-                        return;
-                    }, (xzy + 1), 6.1f).SetDelay(1).OnStart(() => {
+                        timer = x;
+                    }, (timer + 1), 6.1f).SetDelay(1).OnStart(() => {
                         RewardMain.transform.DOLocalMoveY(-0.915f, 0.5f).SetEase(Ease.OutBounce);
                         NotificationBackground.transform.DOScaleX(6.119648f, 0.5f).SetEase(Ease.OutBounce);
                         RankupParticle.gameObject.SetActive(true);
                         PlayBragSound();
-                        return;
                     }).OnComplete(() => {
                         RewardMain.transform.DOLocalMoveY(-0.48f, 0.5f).SetEase(Ease.InExpo);
                         NotificationBackground.transform.DOScaleX(4.775253f, 0.5f).SetEase(Ease.InExpo);
@@ -373,9 +362,7 @@ public partial class touchHandler : MonoBehaviour {
                         Notification.transform.DOLocalMoveY(7.1f, 0.5f).SetEase(Ease.InExpo).OnComplete(() => {
                             Notification.SetActive(false);
                         });
-                        return;
                     });
-                    return;
                 });
             }
         } else {
@@ -383,9 +370,7 @@ public partial class touchHandler : MonoBehaviour {
                 sScript.p_currentXP -= 3000;
                 sScript.p_currentLevel++;
 
-                int amount = 0;
-
-                amount = 100 * sScript.p_currentLevel + (UnityEngine.Random.Range(0, 26) * 10);
+                int amount = 100 * sScript.p_currentLevel + (UnityEngine.Random.Range(0, 26) * 10);
 
                 Notification.transform.localPosition = new Vector3(0, 7.1f, 0);
                 RewardMain.transform.localPosition = new Vector3(0, -0.48f, 0);
@@ -407,18 +392,16 @@ public partial class touchHandler : MonoBehaviour {
                 Notification.transform.DOLocalMoveY(3.35f, 0.5f).SetDelay(2).SetEase(Ease.OutBounce).OnComplete(() => {
                     unbox4.GetComponent<AudioSource>().Play();
 
-                    int xzy = 0;
+                    int timer = 0;
                     DOTween.To(() => {
-                        return xzy;
+                        return timer;
                     }, (int x) => {
-                        xzy = x;
-                        return;
-                    }, (xzy + 1), 6.1f).SetDelay(1).OnStart(() => {
+                        timer = x;
+                    }, (timer + 1), 6.1f).SetDelay(1).OnStart(() => {
                         RewardMain.transform.DOLocalMoveY(-0.915f, 0.5f).SetEase(Ease.OutBounce);
                         NotificationBackground.transform.DOScaleX(6.119648f, 0.5f).SetEase(Ease.OutBounce);
                         RankupParticle.gameObject.SetActive(true);
                         PlayBragSound();
-                        return;
                     }).OnComplete(() => {
                         RewardMain.transform.DOLocalMoveY(-0.48f, 0.5f).SetEase(Ease.InExpo);
                         NotificationBackground.transform.DOScaleX(4.775253f, 0.5f).SetEase(Ease.InExpo);
@@ -426,11 +409,9 @@ public partial class touchHandler : MonoBehaviour {
                         Notification.transform.DOLocalMoveY(7.1f, 0.5f).SetEase(Ease.InExpo).OnComplete(() => {
                             Notification.SetActive(false);
                         });
-                        return;
 
                     });
 
-                    return;
                 });
             }
         }
