@@ -28,42 +28,38 @@ public partial class touchHandler : MonoBehaviour {
 
 		//SPECIAL CASES
 		if (itemID == 455) {
-				List<Weapon> tempList = new List<Weapon>();
 				IEnumerable<Weapon> filteredWeapon = from Weapon weapons in itemz.WeaponsDatabase
 					where weapons.collection == 41
 						select weapons;
-				tempList = filteredWeapon.ToList();
+				List<Weapon> tempList = filteredWeapon.ToList();
 
 				int tempRand = UnityEngine.Random.Range(0, tempList.Count);
 				itemID = tempList[tempRand].id;
 				
 		}
 		else if (itemID == 456) {
-			List <Weapon> tempList = new List<Weapon>();
 			IEnumerable<Weapon> filteredWeapon = from Weapon weapons in itemz.WeaponsDatabase
 				where weapons.collection == 42
 					select weapons;
-			tempList = filteredWeapon.ToList();
+			List<Weapon> tempList = filteredWeapon.ToList();
 			
 			int tempRand = UnityEngine.Random.Range(0, tempList.Count);
 			itemID = tempList[tempRand].id;
 		}
 		else if (itemID == 457) {
-			List <Weapon> tempList = new List<Weapon>();
 			IEnumerable<Weapon> filteredWeapon = from Weapon weapons in itemz.WeaponsDatabase
 				where weapons.collection == 43
 					select weapons;
-			tempList = filteredWeapon.ToList();
+			List<Weapon> tempList = filteredWeapon.ToList();
 			
 			int tempRand = UnityEngine.Random.Range(0, tempList.Count);
 			itemID = tempList[tempRand].id;
 		}
 		else if (itemID == 458) {
-			List <Weapon> tempList = new List<Weapon>();
 			IEnumerable<Weapon> filteredWeapon = from Weapon weapons in itemz.WeaponsDatabase
 				where weapons.collection == 44
 					select weapons;
-			tempList = filteredWeapon.ToList();
+			List<Weapon> tempList = filteredWeapon.ToList();
 			
 			int tempRand = UnityEngine.Random.Range(0, tempList.Count);
 			itemID = tempList[tempRand].id;
@@ -71,59 +67,54 @@ public partial class touchHandler : MonoBehaviour {
 		
 		//OPERATION BRAVO
 		else if (itemID == 490) {
-			List <Weapon> tempList = new List<Weapon>();
 			IEnumerable<Weapon> filteredWeapon = from Weapon weapons in itemz.WeaponsDatabase
 				where weapons.collection == 50
 					select weapons;
-			tempList = filteredWeapon.ToList();
+			List<Weapon> tempList = filteredWeapon.ToList();
 
 			int tempRand = UnityEngine.Random.Range(0, tempList.Count);
 			itemID = tempList[tempRand].id;
 		}
 		//OPERATION PHOENIX
 		else if (itemID == 572) {
-			List <Weapon> tempList = new List<Weapon>();
 			IEnumerable<Weapon> filteredWeapon = from Weapon weapons in itemz.WeaponsDatabase
 				where weapons.collection == 63
 					select weapons;
-			tempList = filteredWeapon.ToList();
+			List<Weapon> tempList = filteredWeapon.ToList();
 			
 			int tempRand = UnityEngine.Random.Range(0, tempList.Count);
 			itemID = tempList[tempRand].id;
 		}
 		//OPERATION BREAKOUT - CHROMA KNIFE
 		else if (itemID == 592) {
-			List <Weapon> tempList = new List<Weapon>();
 			IEnumerable<Weapon> filteredWeapon = from Weapon weapons in itemz.WeaponsDatabase
 				where weapons.quality == 6 && weapons.collection == 41 &&
 					(weapons.name.Contains("Damascus Steel") || weapons.name.Contains("Doppler") || weapons.name.Contains("Marble Fade")
 					|| weapons.name.Contains("Tiger Tooth") || weapons.name.Contains("Rust Coat") || weapons.name.Contains("Ultraviolet"))
 						select weapons;
-			tempList = filteredWeapon.ToList();
+			List<Weapon> tempList = filteredWeapon.ToList();
 			
 			int tempRand = UnityEngine.Random.Range(0, tempList.Count);
 			itemID = tempList[tempRand].id;
 		}
 		//OPERATION BREAKOUT - GUN KNIFE
 		else if (itemID == 642) {
-			List <Weapon> tempList = new List<Weapon>();
 			IEnumerable<Weapon> filteredWeapon = from Weapon weapons in itemz.WeaponsDatabase
 				where weapons.quality == 6 && 
 					(weapons.name.Contains("Lore") || weapons.name.Contains("Black Laminate") || weapons.name.Contains("Gamma Doppler")
 					|| weapons.name.Contains("Autotronic") || weapons.name.Contains("Bright Water") || weapons.name.Contains("Freehand"))
 						select weapons;
-			tempList = filteredWeapon.ToList();
+			List<Weapon> tempList = filteredWeapon.ToList();
 			
 			int tempRand = UnityEngine.Random.Range(0, tempList.Count);
 			itemID = tempList[tempRand].id;
 		}
 		//OPERATION GAMMA
 		else if (itemID == 740) {
-			List <Weapon> tempList = new List<Weapon>();
 			IEnumerable<Weapon> filteredWeapon = from Weapon weapons in itemz.WeaponsDatabase
 				where weapons.collection == 71
 					select weapons;
-			tempList = filteredWeapon.ToList();
+			List<Weapon> tempList = filteredWeapon.ToList();
 			
 			int tempRand = UnityEngine.Random.Range(0, tempList.Count);
 			itemID = tempList[tempRand].id;
@@ -132,11 +123,10 @@ public partial class touchHandler : MonoBehaviour {
 		}
 		//OPERATION BROKEN FANG
 		else if (itemID == 790) {
-			List <Weapon> tempList = new List<Weapon>();
 			IEnumerable<Weapon> filteredWeapon = from Weapon weapons in itemz.WeaponsDatabase
 				where weapons.collection == 73
 					select weapons;
-			tempList = filteredWeapon.ToList();
+			List<Weapon> tempList = filteredWeapon.ToList();
 			
 			int tempRand = UnityEngine.Random.Range(0, tempList.Count);
 			itemID = tempList[tempRand].id;
@@ -224,10 +214,9 @@ public partial class touchHandler : MonoBehaviour {
 		}
 		sScript.Save();
 		
-		int k = itemz.WeaponsDatabase[itemID].quality;
 		float[] sealScales = new float[] { 0.928f, 0.857f, 0.785f, 0.714f, 0.642f, 0.571f, 0.5f };
 		
-		if (k == 0) {
+		if (_quality == 0) {
 			unbox1.GetComponent<AudioSource>().Play();
 			pSparkles.SetActive(false);
 			smallSeal.GetComponent<SpriteRenderer>().color = new Color32(68, 68, 68, 255);
@@ -239,7 +228,7 @@ public partial class touchHandler : MonoBehaviour {
 			winPic.transform.localScale = new Vector3 (0.04f * sealScales[0], 0.04f * sealScales[0], 1f);
 			winPic.transform.rotation = Quaternion.Euler(0, 0, -45f * sealScales[0]);
 		}
-		else if (k == 1) {
+		else if (_quality == 1) {
 			unbox1.GetComponent<AudioSource>().Play();
 			pSparkles.SetActive(false);
 			smallSeal.GetComponent<SpriteRenderer>().color = new Color32(80, 106, 132, 255);
@@ -251,7 +240,7 @@ public partial class touchHandler : MonoBehaviour {
 			winPic.transform.localScale = new Vector3 (0.04f * sealScales[1], 0.04f * sealScales[1], 1f);
 			winPic.transform.rotation = Quaternion.Euler(0, 0, -45f * sealScales[1]);
 		}
-		else if (k == 2) {
+		else if (_quality == 2) {
 			unbox2.GetComponent<AudioSource>().Play();
 			pSparkles.SetActive(false);
 			smallSeal.GetComponent<SpriteRenderer>().color = new Color32(25, 59, 182, 255);
@@ -263,7 +252,7 @@ public partial class touchHandler : MonoBehaviour {
 			winPic.transform.localScale = new Vector3 (0.04f * sealScales[2], 0.04f * sealScales[2], 1f);
 			winPic.transform.rotation = Quaternion.Euler(0, 0, -45f * sealScales[2]);
 		}
-		else if (k == 3) {
+		else if (_quality == 3) {
 			unbox3.GetComponent<AudioSource>().Play();
 			pSparkles.SetActive(true);
 			smallSeal.GetComponent<SpriteRenderer>().color = new Color32(123, 53, 201, 255);
@@ -275,7 +264,7 @@ public partial class touchHandler : MonoBehaviour {
 			winPic.transform.localScale = new Vector3 (0.04f * sealScales[3], 0.04f * sealScales[3], 1f);
 			winPic.transform.rotation = Quaternion.Euler(0, 0, -45f * sealScales[3]);
 		}
-		else if (k == 4) {
+		else if (_quality == 4) {
 			PlayBragSound();
 			unbox4.GetComponent<AudioSource>().Play();
 			pSparkles.SetActive(true);
@@ -288,7 +277,7 @@ public partial class touchHandler : MonoBehaviour {
 			winPic.transform.localScale = new Vector3 (0.04f * sealScales[4], 0.04f * sealScales[4], 1f);
 			winPic.transform.rotation = Quaternion.Euler(0, 0, -45f * sealScales[4]);
 		}
-		else if (k == 5) {
+		else if (_quality == 5) {
 			PlayBragSound();
 			unbox5.GetComponent<AudioSource>().Play();
 			pSparkles.SetActive(true);
