@@ -378,11 +378,11 @@ public partial class touchHandler : MonoBehaviour
             RouletteResult.transform.DOLocalRotate(new Vector3(0f, 0f, 0f), 1f).SetEase(Ease.OutCubic);
             RouletteFlyingGemsEmission.rateOverTime = new ParticleSystem.MinMaxCurve(particles);
             RouletteFlyingGems.gameObject.SetActive(true);
-            int xzy = 0;
-            DOTween.To(() => xzy, delegate (int x)
+            int timer = 0;
+            DOTween.To(() => timer, delegate (int x)
             {
-                xzy = x;
-            }, xzy + 1, 6f).OnComplete(delegate
+                timer = x;
+            }, timer + 1, 6f).OnComplete(delegate
             {
                 RouletteFlyingGems.gameObject.SetActive(false);
             });
@@ -404,12 +404,12 @@ public partial class touchHandler : MonoBehaviour
             {
                 no1.Play();
                 ShopBuySkinBalanceNumber.color = new Color32(255, 0, 0, 255);
-                int xzy4 = 0;
+                int timer = 0;
                 changeColorTween.Kill();
-                changeColorTween = DOTween.To(() => xzy4, delegate (int x)
+                changeColorTween = DOTween.To(() => timer, delegate (int x)
                 {
-                    xzy4 = x;
-                }, xzy4 + 1, 0.5f).OnComplete(delegate
+                    timer = x;
+                }, timer + 1, 0.5f).OnComplete(delegate
                 {
                     ShopBuySkinBalanceNumber.color = new Color32(255, 255, 255, 255);
                 });
@@ -465,8 +465,7 @@ public partial class touchHandler : MonoBehaviour
                 {
                     BuyConfirmText.text += " (FN)";
                 }
-                TextMesh buyConfirmText = BuyConfirmText;
-                buyConfirmText.text = buyConfirmText.text + "\nfor " + price.ToString("N0");
+                BuyConfirmText.text += "\nfor " + price.ToString("N0");
                 BuyConfirmTextGem.transform.localPosition = new Vector3(0.115932f + RouletteFont30.GetTextWidth("\nfor " + price.ToString("N0")) / 2f, 0.282f, 0f);
                 BuyConfirmBalanceNumber.text = sScript.p_currentGem.ToString("N0");
                 BuyConfirmPriceNumber.text = "-" + price.ToString("N0");
@@ -576,11 +575,11 @@ public partial class touchHandler : MonoBehaviour
         Debug.Log("touchHandler.cs Start()");
 
         sScript = saveScript.GetComponent<saveData>();
-        int xzy = 0;
-        DOTween.To(() => xzy, delegate (int x)
+        int timer = 0;
+        DOTween.To(() => timer, delegate (int x)
         {
-            xzy = x;
-        }, xzy + 1, 60f).SetLoops(-1).OnStepComplete(delegate
+            timer = x;
+        }, timer + 1, 60f).SetLoops(-1).OnStepComplete(delegate
         {
             sScript.s_totalTime++;
             sScript.Save();
