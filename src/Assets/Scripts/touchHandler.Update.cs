@@ -291,7 +291,7 @@ public partial class touchHandler : MonoBehaviour {
 						QualityText.text = QualityList[curSkin.worn];
 					}
 					
-					if (itemz.WeaponsDatabase[curSkin.id].type >= 1 && itemz.WeaponsDatabase[curSkin.id].type <= 8)
+					if (itemz.WeaponsDatabase[curSkin.id].type >= 1 && itemz.WeaponsDatabase[curSkin.id].type <= TypeList.Length)
 					{
 						TypeText.text = TypeList[itemz.WeaponsDatabase[curSkin.id].type - 1];
 					}
@@ -405,7 +405,7 @@ public partial class touchHandler : MonoBehaviour {
 						}
 						
 						int zeros = UnityEngine.Random.Range(1,3);
-						int rands = (int)UnityEngine.Random.Range((30 - zeros) * 0.45f, (30 - zeros) * 0.55f);
+						int blacks = (int)UnityEngine.Random.Range((30 - zeros) * 0.45f, (30 - zeros) * 0.55f);
 						
 						for (int i = 0; i < zeros; i++)
 						{
@@ -420,7 +420,7 @@ public partial class touchHandler : MonoBehaviour {
 							TrueList[rand] = false;
 						}
 						
-						for (int i = 0; i < rands; i++)
+						for (int i = 0; i < blacks; i++)
 						{
 							int rand = UnityEngine.Random.Range(0, 30);
 							
@@ -476,9 +476,9 @@ public partial class touchHandler : MonoBehaviour {
 					{
 						no1.Play ();
 						RouletteBalanceNumber.color = new Color32 (255,0,0,255);
-						int color = 0;
+						int timer = 0;
 						changeColorTween.Kill();
-						changeColorTween = DOTween.To(()=> color, x=> color = x, color + 1, 0.5f).OnComplete(() => {
+						changeColorTween = DOTween.To(()=> timer, x=> timer = x, timer + 1, 0.5f).OnComplete(() => {
 							RouletteBalanceNumber.color = new Color32 (255,255,255,255);
 							});
 					}
@@ -508,9 +508,9 @@ public partial class touchHandler : MonoBehaviour {
 					{
 						no1.Play ();
 						RouletteBalanceNumber.color = new Color32 (255,0,0,255);
-						int color = 0;
+						int timer = 0;
 						changeColorTween.Kill();
-						changeColorTween = DOTween.To(()=> color, x=> color = x, color + 1, 0.5f).OnComplete(() => {
+						changeColorTween = DOTween.To(()=> timer, x=> timer = x, timer + 1, 0.5f).OnComplete(() => {
 							RouletteBalanceNumber.color = new Color32 (255,255,255,255);
 							});
 					}
@@ -528,9 +528,9 @@ public partial class touchHandler : MonoBehaviour {
 					{
 						no1.Play ();
 						RouletteBalanceNumber.color = new Color32 (255,0,0,255);
-						int color = 0;
+						int timer = 0;
 						changeColorTween.Kill();
-						changeColorTween = DOTween.To(()=> color, x=> color = x, color + 1, 0.5f).OnComplete(() => {
+						changeColorTween = DOTween.To(()=> timer, x=> timer = x, timer + 1, 0.5f).OnComplete(() => {
 							RouletteBalanceNumber.color = new Color32 (255,255,255,255);
 							});
 					}
@@ -555,9 +555,9 @@ public partial class touchHandler : MonoBehaviour {
 					{
 						no1.Play ();
 						RouletteBalanceNumber.color = new Color32 (255,0,0,255);
-						int color = 0;
+						int timer = 0;
 						changeColorTween.Kill();
-						changeColorTween = DOTween.To(()=> color, x=> color = x, color + 1, 0.5f).OnComplete(() => {
+						changeColorTween = DOTween.To(()=> timer, x=> timer = x, timer + 1, 0.5f).OnComplete(() => {
 							RouletteBalanceNumber.color = new Color32 (255,255,255,255);
 							});
 					}
@@ -606,9 +606,9 @@ public partial class touchHandler : MonoBehaviour {
 						{
 							no1.Play ();
 							RouletteBalanceNumber.color = new Color32 (255,0,0,255);
-							int color = 0;
+							int timer = 0;
 							changeColorTween.Kill();
-							changeColorTween = DOTween.To(()=> color, x=> color = x, color + 1, 0.5f).OnComplete(() => {
+							changeColorTween = DOTween.To(()=> timer, x=> timer = x, timer + 1, 0.5f).OnComplete(() => {
 								RouletteBalanceNumber.color = new Color32 (255,255,255,255);
 								});
 						}
@@ -634,9 +634,9 @@ public partial class touchHandler : MonoBehaviour {
 						{
 							no1.Play ();
 							RouletteBalanceNumber.color = new Color32 (255,0,0,255);
-							int color = 0;
+							int timer = 0;
 							changeColorTween.Kill();
-							changeColorTween = DOTween.To(()=> color, x=> color = x, color + 1, 0.5f).OnComplete(() => {
+							changeColorTween = DOTween.To(()=> timer, x=> timer = x, timer + 1, 0.5f).OnComplete(() => {
 								RouletteBalanceNumber.color = new Color32 (255,255,255,255);
 								});
 						}
@@ -662,9 +662,9 @@ public partial class touchHandler : MonoBehaviour {
 						{
 							no1.Play ();
 							RouletteBalanceNumber.color = new Color32 (255,0,0,255);
-							int color = 0;
+							int timer = 0;
 							changeColorTween.Kill();
-							changeColorTween = DOTween.To(()=> color, x=> color = x, color + 1, 0.5f).OnComplete(() => {
+							changeColorTween = DOTween.To(()=> timer, x=> timer = x, timer + 1, 0.5f).OnComplete(() => {
 								RouletteBalanceNumber.color = new Color32 (255,255,255,255);
 								});
 						}
@@ -1179,8 +1179,7 @@ public partial class touchHandler : MonoBehaviour {
 					
 					jackpotScript.UpdateList();
 					
-					SpriteRenderer spri = jackpotScript.JackpotStar2.GetComponent<SpriteRenderer> ();
-					spri.color = new Color32 (12,9,10,255);
+					jackpotScript.JackpotStar2.GetComponent<SpriteRenderer> ().color = new Color32 (12,9,10,255);
 					
 					jackpotScript.JackpotSkinsAmount.text = "0/50";
 					
@@ -1674,14 +1673,14 @@ public partial class touchHandler : MonoBehaviour {
 							where weapons.collection == itemz.WeaponsDatabase[contractSelectedItems[rnd].id].collection && weapons.quality == contractSelectedItems[rnd].quality + 1
 							select weapons;
 					
-					List<Weapon> ftw = candidates.ToList();
+					List<Weapon> candidateWeapons = candidates.ToList();
 
-					if (ftw.Count > 0)
+					if (candidateWeapons.Count > 0)
 					{
 						rnd = UnityEngine.Random.Range(0, candidates.Count());
 						
 						sScript.s_totalSkins ++;
-						int ci = ftw[rnd].quality;
+						int ci = candidateWeapons[rnd].quality;
 						if (ci == 0)
 						{
 							AddXP (3);
@@ -1733,7 +1732,7 @@ public partial class touchHandler : MonoBehaviour {
 						
 						int curWorn = UnityEngine.Random.Range(0,5);
 						
-						AddSkin (new saveInfo(sScript.openedCases, ftw[rnd].id, ftw[rnd].quality, curWorn, contractStatTrak));
+						AddSkin (new saveInfo(sScript.openedCases, candidateWeapons[rnd].id, candidateWeapons[rnd].quality, curWorn, contractStatTrak));
 						
 						for (int i = 0; i < contractSelectedItems.Count; i ++)
 						{
@@ -1745,25 +1744,25 @@ public partial class touchHandler : MonoBehaviour {
 						csmallSeal.SetActive(true);
 						cbigSeal.SetActive(true);
 							
-						cwinPic.GetComponent<SpriteRenderer>().sprite = dictSprites[itemz.WeaponsDatabase[ftw[rnd].id].sprite];
+						cwinPic.GetComponent<SpriteRenderer>().sprite = dictSprites[itemz.WeaponsDatabase[candidateWeapons[rnd].id].sprite];
 						
-						int abc = 0;
+						int statt = 0;
 						
 						if (!contractStatTrak)
 						{
-							cwinFooter.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[ftw[rnd].id].name;
-							cwinFooterShadow.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[ftw[rnd].id].name;
+							cwinFooter.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[candidateWeapons[rnd].id].name;
+							cwinFooterShadow.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[candidateWeapons[rnd].id].name;
 							
-							abc = 0;
+							statt = 0;
 						}
 						else
 						{
-							string skinNameITW = "StatTrak™ " + itemz.WeaponsDatabase[ftw[rnd].id].name;
+							string skinNameITW = "StatTrak™ " + itemz.WeaponsDatabase[candidateWeapons[rnd].id].name;
 							
 							cwinFooter.GetComponent<TextMesh>().text = skinNameITW;
 							cwinFooterShadow.GetComponent<TextMesh>().text = skinNameITW;
 							
-							abc = 5;
+							statt = 5;
 						}
 						
 						if (curWorn == 0)
@@ -1792,10 +1791,10 @@ public partial class touchHandler : MonoBehaviour {
 							cwinWornShadow.GetComponent<TextMesh>().text = "Battle-Scarred";
 						}
 						
-						if (pricez.PricesDatabase[ftw[rnd].id].p_price[abc + 4 - curWorn] > 0)
+						if (pricez.PricesDatabase[candidateWeapons[rnd].id].p_price[statt + 4 - curWorn] > 0)
 						{
-							cwinWorn.GetComponent<TextMesh>().text = cwinWorn.GetComponent<TextMesh>().text + " - $" + pricez.PricesDatabase[ftw[rnd].id].p_price[abc + 4 - curWorn].ToString("F");
-							cwinWornShadow.GetComponent<TextMesh>().text = cwinWornShadow.GetComponent<TextMesh>().text + " - $" + pricez.PricesDatabase[ftw[rnd].id].p_price[abc + 4 - curWorn].ToString("F");
+							cwinWorn.GetComponent<TextMesh>().text = cwinWorn.GetComponent<TextMesh>().text + " - $" + pricez.PricesDatabase[candidateWeapons[rnd].id].p_price[statt + 4 - curWorn].ToString("F");
+							cwinWornShadow.GetComponent<TextMesh>().text = cwinWornShadow.GetComponent<TextMesh>().text + " - $" + pricez.PricesDatabase[candidateWeapons[rnd].id].p_price[statt + 4 - curWorn].ToString("F");
 						}
 						else
 						{
@@ -1803,7 +1802,7 @@ public partial class touchHandler : MonoBehaviour {
 							cwinWornShadow.GetComponent<TextMesh>().text += " - n/a";
 						}
 						
-						int curQuality = itemz.WeaponsDatabase[ftw[rnd].id].quality;
+						int curQuality = itemz.WeaponsDatabase[candidateWeapons[rnd].id].quality;
 						
 						if (curQuality == 0)
 						{
@@ -3390,9 +3389,9 @@ public partial class touchHandler : MonoBehaviour {
 						{
 						
 							List<int> containerList = new List<int>();
-							int ud = UnityEngine.Random.Range (0, 100000);
+							int rarityRoll = UnityEngine.Random.Range (0, 100000);
 							
-							if (ud < chances[0])
+							if (rarityRoll < chances[0])
 							{
 								for (int i=0; i<list.Count; i++)
 								{
@@ -3410,7 +3409,7 @@ public partial class touchHandler : MonoBehaviour {
 								
 								containerList.Clear();
 							}
-							else if (ud < chances[0] + chances[1])
+							else if (rarityRoll < chances[0] + chances[1])
 							{
 								for (int i=0; i<list.Count; i++)
 								{
@@ -3428,7 +3427,7 @@ public partial class touchHandler : MonoBehaviour {
 								
 								containerList.Clear();
 							}
-							else if (ud < chances[0] + chances[1] + chances[2])
+							else if (rarityRoll < chances[0] + chances[1] + chances[2])
 							{
 								for (int i=0; i<list.Count; i++)
 								{
@@ -3446,7 +3445,7 @@ public partial class touchHandler : MonoBehaviour {
 								
 								containerList.Clear();
 							}
-							else if (ud < chances[0] + chances[1] + chances[2] + chances[3])
+							else if (rarityRoll < chances[0] + chances[1] + chances[2] + chances[3])
 							{
 								for (int i=0; i<list.Count; i++)
 								{
@@ -3464,7 +3463,7 @@ public partial class touchHandler : MonoBehaviour {
 								
 								containerList.Clear();
 							}
-							else if (ud < chances[0] + chances[1] + chances[2] + chances[3] + chances[4])
+							else if (rarityRoll < chances[0] + chances[1] + chances[2] + chances[3] + chances[4])
 							{
 								for (int i=0; i<list.Count; i++)
 								{
@@ -3482,7 +3481,7 @@ public partial class touchHandler : MonoBehaviour {
 								
 								containerList.Clear();
 							}
-							else if (ud < chances[0] + chances[1] + chances[2] + chances[3] + chances[4] + chances[5])
+							else if (rarityRoll < chances[0] + chances[1] + chances[2] + chances[3] + chances[4] + chances[5])
 							{
 								for (int i=0; i<list.Count; i++)
 								{
@@ -3500,7 +3499,7 @@ public partial class touchHandler : MonoBehaviour {
 								
 								containerList.Clear();
 							}
-							else if (ud < chances[0] + chances[1] + chances[2] + chances[3] + chances[4] + chances[5] + chances[6])
+							else if (rarityRoll < chances[0] + chances[1] + chances[2] + chances[3] + chances[4] + chances[5] + chances[6])
 							{
 								for (int i=0; i<list.Count; i++)
 								{
@@ -3521,9 +3520,9 @@ public partial class touchHandler : MonoBehaviour {
 							
 							// setting statTrak
 							
-							int bo = UnityEngine.Random.Range(0, 1000);
+							int statTrakRoll = UnityEngine.Random.Range(0, 1000);
 							
-							if (bo < 85 && cont.name != "740")
+							if (statTrakRoll < 85 && cont.name != "740")
 							{
 								if (currentCase < 15 || (currentCase > 21 && currentCase != 23 && currentCase != 35 && currentCase != 36 && currentCase != 41))
 								{
@@ -3531,13 +3530,11 @@ public partial class touchHandler : MonoBehaviour {
 									{
 										if (cont1.name == "itemName")
 										{
-											string skinName = "StatTrak™ " + cont1.GetComponent<TextMesh>().text;
-											cont1.GetComponent<TextMesh>().text = skinName;
+											cont1.GetComponent<TextMesh>().text = "StatTrak™ " + cont1.GetComponent<TextMesh>().text;
 										}
 										else if (cont1.name == "itemNameShadow")
 										{
-											string skinName = "StatTrak™ " + cont1.GetComponent<TextMesh>().text;
-											cont1.GetComponent<TextMesh>().text = skinName;
+											cont1.GetComponent<TextMesh>().text = "StatTrak™ " + cont1.GetComponent<TextMesh>().text;
 										}
 									}
 								}
