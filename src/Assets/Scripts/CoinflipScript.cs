@@ -237,41 +237,41 @@ public class CoinflipScript : MonoBehaviour {
     // Update all CoinflipOffer information
     void c_UpdateOffer(int i)
     {
-        double context_price = 0, context_asking = 0, context_askingBig = 0;
+        double price = 0, asking = 0, askingBig = 0;
         c_PName[i].text = nScr.NamesDatabase[hScr.c_CflipPlayers[i].PName];
         c_PIcon[i].sprite = hScr.dictSprites[hScr.c_CflipPlayers[i].PPic.ToString()];
         c_PItems[i].text = hScr.c_CflipPlayers[i].PItems + " ITEMS";
 		for (int c = 0; c < hScr.c_CflipWeapons[i].Count; c++)
         {
-            bool context_stattrak = false;
+            bool stattrak = false;
             if (hScr.c_CflipWeapons[i][c].quality >= 5)
             {
-                context_stattrak = true;
+                stattrak = true;
             }
             else
             {
-                context_stattrak = false;
+                stattrak = false;
             }
-			context_price += pScr.PricesDatabase [hScr.c_CflipWeapons [i] [c].id].p_price [(context_stattrak ? 10 : 0) + hScr.c_CflipWeapons [i] [c].quality - (-4 + hScr.c_CflipWeapons [i] [c].quality * 2)];
+			price += pScr.PricesDatabase [hScr.c_CflipWeapons [i] [c].id].p_price [(stattrak ? 10 : 0) + hScr.c_CflipWeapons [i] [c].quality - (-4 + hScr.c_CflipWeapons [i] [c].quality * 2)];
         }
-        context_asking = context_price * 0.7;
-        context_askingBig = context_price * 1.3;
-        c_PPrice[i].text = "$" + context_price.ToString("F");
-        c_PAsking[i].text = "$" + context_asking.ToString("F") + "\n - \n$" + context_askingBig.ToString("F");
+        asking = price * 0.7;
+        askingBig = price * 1.3;
+        c_PPrice[i].text = "$" + price.ToString("F");
+        c_PAsking[i].text = "$" + asking.ToString("F") + "\n - \n$" + askingBig.ToString("F");
     }
 
     public void CoinflipMainDetailsShow(bool player)
     {
         if (player)
         {
-            double context_price = 0;
+            double price = 0;
             co_MainPlayer.text = sScr.p_nickname;
             co_MainPlayerIcon.sprite = hScr.dictSprites[sScr.p_currentAvatar.ToString()];
             for (int i = 0; i < co_MainItem.Length; i++)
             {
                 if (i < c_CurrentPlayer.Count())
                 {
-                    bool context_stattrak = false;
+                    bool stattrak = false;
                     if (iScr.WeaponsDatabase[c_CurrentPlayer[i].id].quality == 0)
                     {
                         co_MainRarity[i].color = hScr.RarityColors[0];
@@ -302,7 +302,7 @@ public class CoinflipScript : MonoBehaviour {
                     }
                     if (c_CurrentPlayer[i].stattrak)
                     {
-                        context_stattrak = true;
+                        stattrak = true;
                         co_MainSkin[i].text = "StatTrak™ ";
                     }
                     else
@@ -330,9 +330,9 @@ public class CoinflipScript : MonoBehaviour {
                     {
                         co_MainSkin[i].text += " (BS)";
                     }
-                    co_MainPrice[i].text = "$" + pScr.PricesDatabase[c_CurrentPlayer[i].id].p_price[(context_stattrak ? 5 : 0) + 4 - c_CurrentPlayer[i].worn].ToString("F");
-                    context_price += pScr.PricesDatabase[c_CurrentPlayer[i].id].p_price[(context_stattrak ? 5 : 0) + 4 - c_CurrentPlayer[i].worn];
-                    if (sScr.p_collectionItemsz[c_CurrentPlayer[i].id * 15 + (context_stattrak ? 5 : 0) + 4 - c_CurrentPlayer[i].worn])
+                    co_MainPrice[i].text = "$" + pScr.PricesDatabase[c_CurrentPlayer[i].id].p_price[(stattrak ? 5 : 0) + 4 - c_CurrentPlayer[i].worn].ToString("F");
+                    price += pScr.PricesDatabase[c_CurrentPlayer[i].id].p_price[(stattrak ? 5 : 0) + 4 - c_CurrentPlayer[i].worn];
+                    if (sScr.p_collectionItemsz[c_CurrentPlayer[i].id * 15 + (stattrak ? 5 : 0) + 4 - c_CurrentPlayer[i].worn])
                     {
                         co_MainCheckmark[i].SetActive(true);
                     }
@@ -347,18 +347,18 @@ public class CoinflipScript : MonoBehaviour {
                     co_MainItem[i].SetActive(false);
                 }
             }
-            co_MaintotalPrice.text = "$" + context_price.ToString("F");
+            co_MaintotalPrice.text = "$" + price.ToString("F");
         }
         else
         {
-            double context_price = 0;
+            double price = 0;
             co_MainPlayer.text = nScr.NamesDatabase[c_CurrentOpponent.PName];
             co_MainPlayerIcon.sprite = hScr.dictSprites[c_CurrentOpponent.PPic.ToString()];
             for (int i = 0; i < co_MainItem.Length; i++)
             {
                 if (i < c_CurrentOpponentWeps.Count())
                 {
-                    bool context_stattrak = false;
+                    bool stattrak = false;
                     if (iScr.WeaponsDatabase[c_CurrentOpponentWeps[i].id2].quality == 0)
                     {
                         co_MainRarity[i].color = hScr.RarityColors[0];
@@ -389,7 +389,7 @@ public class CoinflipScript : MonoBehaviour {
                     }
                     if (c_CurrentOpponentWeps[i].quality2 >= 5)
                     {
-                        context_stattrak = true;
+                        stattrak = true;
                         co_MainSkin[i].text = "StatTrak™ ";
                     }
                     else
@@ -397,31 +397,31 @@ public class CoinflipScript : MonoBehaviour {
                         co_MainSkin[i].text = string.Empty;
                     }
                     co_MainSkin[i].text += iScr.WeaponsDatabase[c_CurrentOpponentWeps[i].id2].name;
-                    if (c_CurrentOpponentWeps[i].quality2 - (context_stattrak ? 5 : 0) == 0)
+                    if (c_CurrentOpponentWeps[i].quality2 - (stattrak ? 5 : 0) == 0)
                     {
                         co_MainSkin[i].text += " (FN)";
                     }
-                    else if (c_CurrentOpponentWeps[i].quality2 - (context_stattrak ? 5 : 0) == 1)
+                    else if (c_CurrentOpponentWeps[i].quality2 - (stattrak ? 5 : 0) == 1)
                     {
                         co_MainSkin[i].text += " (MW)";
                     }
-                    else if (c_CurrentOpponentWeps[i].quality2 - (context_stattrak ? 5 : 0) == 2)
+                    else if (c_CurrentOpponentWeps[i].quality2 - (stattrak ? 5 : 0) == 2)
                     {
                         co_MainSkin[i].text += " (FT)";
                     }
-                    else if (c_CurrentOpponentWeps[i].quality2 - (context_stattrak ? 5 : 0) == 3)
+                    else if (c_CurrentOpponentWeps[i].quality2 - (stattrak ? 5 : 0) == 3)
                     {
                         co_MainSkin[i].text += " (WW)";
                     }
-                    else if (c_CurrentOpponentWeps[i].quality2 - (context_stattrak ? 5 : 0) == 4)
+                    else if (c_CurrentOpponentWeps[i].quality2 - (stattrak ? 5 : 0) == 4)
                     {
                         co_MainSkin[i].text += " (BS)";
                     }
-                    co_MainPrice[i].text = "$" + pScr.PricesDatabase[c_CurrentOpponentWeps[i].id2].p_price[(context_stattrak ? 10 : 0) + c_CurrentOpponentWeps[i].quality2 - (-4 + c_CurrentOpponentWeps[i].quality2 * 2)].ToString("F");
-                    context_price += pScr.PricesDatabase[c_CurrentOpponentWeps[i].id2].p_price[(context_stattrak ? 10 : 0) + c_CurrentOpponentWeps[i].quality2 - (-4 + c_CurrentOpponentWeps[i].quality2 * 2)];
+                    co_MainPrice[i].text = "$" + pScr.PricesDatabase[c_CurrentOpponentWeps[i].id2].p_price[(stattrak ? 10 : 0) + c_CurrentOpponentWeps[i].quality2 - (-4 + c_CurrentOpponentWeps[i].quality2 * 2)].ToString("F");
+                    price += pScr.PricesDatabase[c_CurrentOpponentWeps[i].id2].p_price[(stattrak ? 10 : 0) + c_CurrentOpponentWeps[i].quality2 - (-4 + c_CurrentOpponentWeps[i].quality2 * 2)];
                     if (!CoinflipStarted)
                     {
-                        if (sScr.p_collectionItemsz[c_CurrentOpponentWeps[i].id2 * 15 + (context_stattrak ? 5 : 0) + 4 - (c_CurrentOpponentWeps[i].quality2 - (context_stattrak ? 5 : 0))])
+                        if (sScr.p_collectionItemsz[c_CurrentOpponentWeps[i].id2 * 15 + (stattrak ? 5 : 0) + 4 - (c_CurrentOpponentWeps[i].quality2 - (stattrak ? 5 : 0))])
                         {
                             co_MainCheckmark[i].SetActive(true);
                         }
@@ -448,7 +448,7 @@ public class CoinflipScript : MonoBehaviour {
                     co_MainItem[i].SetActive(false);
                 }
             }
-            co_MaintotalPrice.text = "$" + context_price.ToString("F");
+            co_MaintotalPrice.text = "$" + price.ToString("F");
         }
         CoinflipMainDetails.SetActive(true);
     }
@@ -458,7 +458,7 @@ public class CoinflipScript : MonoBehaviour {
     public void c_UpdateOfferConfirm(int i)
     {
         currentOffer = i;
-        double context_price = 0, context_asking = 0, context_askingBig = 0;
+        double price = 0, asking = 0, askingBig = 0;
         co_Player.text = nScr.NamesDatabase[hScr.c_CflipPlayers[i].PName];
         co_PlayerIcon.sprite = hScr.dictSprites[hScr.c_CflipPlayers[i].PPic.ToString()];
         c_CurrentOpponentWeps.Clear();
@@ -471,7 +471,7 @@ public class CoinflipScript : MonoBehaviour {
         {
             if (c < c_CurrentOpponentWeps.Count())
             {
-                bool context_stattrak = false;
+                bool stattrak = false;
                 if (iScr.WeaponsDatabase[c_CurrentOpponentWeps[c].id2].quality == 0)
                 {
                     co_Rarity[c].color = hScr.RarityColors[0];
@@ -502,7 +502,7 @@ public class CoinflipScript : MonoBehaviour {
                 }
                 if (c_CurrentOpponentWeps[c].quality2 >= 5)
                 {
-                    context_stattrak = true;
+                    stattrak = true;
                     co_Skin[c].text = "StatTrak™ ";
                 }
                 else
@@ -510,29 +510,29 @@ public class CoinflipScript : MonoBehaviour {
                     co_Skin[c].text = string.Empty;
                 }
                 co_Skin[c].text += iScr.WeaponsDatabase[c_CurrentOpponentWeps[c].id2].name;
-                if (c_CurrentOpponentWeps[c].quality2 - (context_stattrak ? 5 : 0) == 0)
+                if (c_CurrentOpponentWeps[c].quality2 - (stattrak ? 5 : 0) == 0)
                 {
                     co_Skin[c].text += " (FN)";
                 }
-                else if (c_CurrentOpponentWeps[c].quality2 - (context_stattrak ? 5 : 0) == 1)
+                else if (c_CurrentOpponentWeps[c].quality2 - (stattrak ? 5 : 0) == 1)
                 {
                     co_Skin[c].text += " (MW)";
                 }
-                else if (c_CurrentOpponentWeps[c].quality2 - (context_stattrak ? 5 : 0) == 2)
+                else if (c_CurrentOpponentWeps[c].quality2 - (stattrak ? 5 : 0) == 2)
                 {
                     co_Skin[c].text += " (FT)";
                 }
-                else if (c_CurrentOpponentWeps[c].quality2 - (context_stattrak ? 5 : 0) == 3)
+                else if (c_CurrentOpponentWeps[c].quality2 - (stattrak ? 5 : 0) == 3)
                 {
                     co_Skin[c].text += " (WW)";
                 }
-                else if (c_CurrentOpponentWeps[c].quality2 - (context_stattrak ? 5 : 0) == 4)
+                else if (c_CurrentOpponentWeps[c].quality2 - (stattrak ? 5 : 0) == 4)
                 {
                     co_Skin[c].text += " (BS)";
                 }
-                co_Price[c].text = "$" + pScr.PricesDatabase[c_CurrentOpponentWeps[c].id2].p_price[(context_stattrak ? 10 : 0) + c_CurrentOpponentWeps[c].quality2 - (-4 + c_CurrentOpponentWeps[c].quality2 * 2)].ToString("F");
-                context_price += pScr.PricesDatabase[c_CurrentOpponentWeps[c].id2].p_price[(context_stattrak ? 10 : 0) + c_CurrentOpponentWeps[c].quality2 - (-4 + c_CurrentOpponentWeps[c].quality2 * 2)];
-                if (sScr.p_collectionItemsz[c_CurrentOpponentWeps[c].id2 * 15 + (context_stattrak ? 5 : 0) + 4 - (c_CurrentOpponentWeps[c].quality2 - (context_stattrak ? 5 : 0))])
+                co_Price[c].text = "$" + pScr.PricesDatabase[c_CurrentOpponentWeps[c].id2].p_price[(stattrak ? 10 : 0) + c_CurrentOpponentWeps[c].quality2 - (-4 + c_CurrentOpponentWeps[c].quality2 * 2)].ToString("F");
+                price += pScr.PricesDatabase[c_CurrentOpponentWeps[c].id2].p_price[(stattrak ? 10 : 0) + c_CurrentOpponentWeps[c].quality2 - (-4 + c_CurrentOpponentWeps[c].quality2 * 2)];
+                if (sScr.p_collectionItemsz[c_CurrentOpponentWeps[c].id2 * 15 + (stattrak ? 5 : 0) + 4 - (c_CurrentOpponentWeps[c].quality2 - (stattrak ? 5 : 0))])
                 {
                     co_Checkmark[c].SetActive(true);
                 }
@@ -547,10 +547,10 @@ public class CoinflipScript : MonoBehaviour {
                 co_Item[c].SetActive(false);
             }
         }
-        context_asking = context_price * 0.7;
-        context_askingBig = context_price * 1.3;
-        co_totalPrice.text = "$" + context_price.ToString("F");
-        c_CurrentOpponentPrice = context_price;
+        asking = price * 0.7;
+        askingBig = price * 1.3;
+        co_totalPrice.text = "$" + price.ToString("F");
+        c_CurrentOpponentPrice = price;
         co_Confirm.SetActive(true);
     }
 
@@ -622,57 +622,57 @@ public class CoinflipScript : MonoBehaviour {
         if (!CoinflipJoining)
         {
             int i = 0;
-            double context_price = 0, context_price1 = 0;
+            double playerPrice = 0, opponentPrice = 0;
             for (int c = 0; c < c_CurrentPlayer.Count(); c++)
             {
-                context_price += pScr.PricesDatabase[c_CurrentPlayer[c].id].p_price[(c_CurrentPlayer[c].stattrak ? 5 : 0) + 4 - c_CurrentPlayer[c].worn];
+                playerPrice += pScr.PricesDatabase[c_CurrentPlayer[c].id].p_price[(c_CurrentPlayer[c].stattrak ? 5 : 0) + 4 - c_CurrentPlayer[c].worn];
             }
-            c_CurrentPlayerPrice = context_price;
+            c_CurrentPlayerPrice = playerPrice;
             c_CurrentOpponent = new CoinflipOffer(UnityEngine.Random.Range(0, 1135), UnityEngine.Random.Range(1, 87), UnityEngine.Random.Range(4, 11));
             c_CurrentOpponentWeps.Clear();
             do
             {
-                int context_0 = UnityEngine.Random.Range(0, pScr.PricesDatabase.Count), context_1 = UnityEngine.Random.Range(0, 5);
+                int weaponId = UnityEngine.Random.Range(0, pScr.PricesDatabase.Count), quality = UnityEngine.Random.Range(0, 5);
                 do
                 {
                     do
                     {
-                        context_0 = UnityEngine.Random.Range(0, pScr.PricesDatabase.Count);
-                    } while (!jScr.JackpotCheckSkin(context_0));
+                        weaponId = UnityEngine.Random.Range(0, pScr.PricesDatabase.Count);
+                    } while (!jScr.JackpotCheckSkin(weaponId));
                     if (UnityEngine.Random.Range(0, 100) < 20)
                     {
-                        context_1 = UnityEngine.Random.Range(0, 5) + 5;
+                        quality = UnityEngine.Random.Range(0, 5) + 5;
                     }
                     else
                     {
-                        context_1 = UnityEngine.Random.Range(0, 5);
+                        quality = UnityEngine.Random.Range(0, 5);
                     }
-                    if(context_1 >= 5 && pScr.PricesDatabase[context_0].p_price[context_1] <= 0)
+                    if(quality >= 5 && pScr.PricesDatabase[weaponId].p_price[quality] <= 0)
                     {
-                        context_1 -= 5;
+                        quality -= 5;
                     }
                 }
-                while (pScr.PricesDatabase[context_0].p_price[context_1] <= 0 || pScr.PricesDatabase[context_0].p_price[context_1] > c_CurrentPlayerPrice*1.3);
-                c_CurrentOpponentWeps.Add(new CoinflipWeapon2(context_0,context_1));
+                while (pScr.PricesDatabase[weaponId].p_price[quality] <= 0 || pScr.PricesDatabase[weaponId].p_price[quality] > c_CurrentPlayerPrice*1.3);
+                c_CurrentOpponentWeps.Add(new CoinflipWeapon2(weaponId,quality));
                 if(c_CurrentOpponentWeps.Count() > 10 || c_CurrentOpponentPrice > c_CurrentPlayerPrice * 1.3)
                 {
                     c_CurrentOpponentWeps.Clear();
                 }
-                context_price1 = 0;
+                opponentPrice = 0;
                 for (int c = 0; c < c_CurrentOpponentWeps.Count(); c++)
                 {
-                    bool context_stattrak = false;
+                    bool stattrak = false;
                     if (c_CurrentOpponentWeps[c].quality2 >= 5)
                     {
-                        context_stattrak = true;
+                        stattrak = true;
                     }
                     else
                     {
-                        context_stattrak = false;
+                        stattrak = false;
                     }
-                    context_price1 += pScr.PricesDatabase[c_CurrentOpponentWeps[c].id2].p_price[(context_stattrak ? 10 : 0) + c_CurrentOpponentWeps[c].quality2 - (-4 + c_CurrentOpponentWeps[c].quality2 * 2)];
+                    opponentPrice += pScr.PricesDatabase[c_CurrentOpponentWeps[c].id2].p_price[(stattrak ? 10 : 0) + c_CurrentOpponentWeps[c].quality2 - (-4 + c_CurrentOpponentWeps[c].quality2 * 2)];
                 }
-                c_CurrentOpponentPrice = context_price1;
+                c_CurrentOpponentPrice = opponentPrice;
             }
             while (c_CurrentOpponentPrice < c_CurrentPlayerPrice * 0.7 || c_CurrentOpponentPrice > c_CurrentPlayerPrice * 1.3);
             c_CurrentOpponent.PItems = c_CurrentOpponentWeps.Count();
@@ -733,8 +733,8 @@ public class CoinflipScript : MonoBehaviour {
         }
         else
         {
-            int context_temp = UnityEngine.Random.Range(0, 2);
-            if (context_temp == 1)
+            int side = UnityEngine.Random.Range(0, 2);
+            if (side == 1)
             {
                 CoinflipPlayerSide = true;
             }
@@ -742,28 +742,26 @@ public class CoinflipScript : MonoBehaviour {
             {
                 CoinflipPlayerSide = false;
             }
-            double context_price1 = 0,context_price0 = 0;
-            context_price0 = 0;
+            double playerPrice = 0,opponentPrice = 0;
             for (int c = 0; c < c_CurrentOpponentWeps.Count(); c++)
             {
-                bool context_stattrak = false;
+                bool stattrak = false;
                 if (c_CurrentOpponentWeps[c].quality2 >= 5)
                 {
-                    context_stattrak = true;
+                    stattrak = true;
                 }
                 else
                 {
-                    context_stattrak = false;
+                    stattrak = false;
                 }
-                context_price0 += pScr.PricesDatabase[c_CurrentOpponentWeps[c].id2].p_price[(context_stattrak ? 10 : 0) + c_CurrentOpponentWeps[c].quality2 - (-4 + c_CurrentOpponentWeps[c].quality2 * 2)];
+                opponentPrice += pScr.PricesDatabase[c_CurrentOpponentWeps[c].id2].p_price[(stattrak ? 10 : 0) + c_CurrentOpponentWeps[c].quality2 - (-4 + c_CurrentOpponentWeps[c].quality2 * 2)];
             }
-            c_CurrentOpponentPrice = context_price0;
-            context_price1 = 0;
+            c_CurrentOpponentPrice = opponentPrice;
             for (int c = 0; c < c_CurrentPlayer.Count(); c++)
             {
-                context_price1 += pScr.PricesDatabase[c_CurrentPlayer[c].id].p_price[(c_CurrentPlayer[c].stattrak ? 5 : 0) + 4 - c_CurrentPlayer[c].worn];
+                playerPrice += pScr.PricesDatabase[c_CurrentPlayer[c].id].p_price[(c_CurrentPlayer[c].stattrak ? 5 : 0) + 4 - c_CurrentPlayer[c].worn];
             }
-            c_CurrentPlayerPrice = context_price1;
+            c_CurrentPlayerPrice = playerPrice;
             if (!CoinflipPlayerSide)
             {
                 CoinflipShadowCT.gameObject.SetActive(false);
@@ -798,7 +796,7 @@ public class CoinflipScript : MonoBehaviour {
                 CoinflipPlayerCTPic.sprite = hScr.dictSprites[c_CurrentOpponent.PPic.ToString()];
                 CoinflipPlayerCT.text = nScr.NamesDatabase[c_CurrentOpponent.PName];
                 CoinflipItemsCT.text = c_CurrentOpponentWeps.Count() + " ITEMS";
-                CoinflipValueCT.text = "Value: <color=#FADB47>$" + context_price0.ToString("F") + "</color>";
+                CoinflipValueCT.text = "Value: <color=#FADB47>$" + opponentPrice.ToString("F") + "</color>";
                 CoinflipChanceCT.text = "Chance: " + ((c_CurrentOpponentPrice / (c_CurrentPlayerPrice + c_CurrentOpponentPrice)) * 100).ToString("F") + "%";
                 CoinflipChanceT.text = "Chance: " + ((c_CurrentPlayerPrice / (c_CurrentPlayerPrice + c_CurrentOpponentPrice)) * 100).ToString("F") + "%";
                 CoinflipMainStartButton.GetComponent<SpriteRenderer>().color = c_buttongreen;
@@ -816,13 +814,13 @@ public class CoinflipScript : MonoBehaviour {
         {
             if (c < c_CurrentOpponentWeps.Count())
             {
-                bool context_stattrak = false;
+                bool stattrak = false;
                 if (c_CurrentOpponentWeps[c].quality2 >= 5)
                 {
-                    context_stattrak = true;
+                    stattrak = true;
                     co_MainSkin[c].text = "StatTrak™ ";
                 }
-                if (sScr.p_collectionItemsz[c_CurrentOpponentWeps[c].id2 * 15 + (context_stattrak ? 5 : 0) + 4 - (c_CurrentOpponentWeps[c].quality2 - (context_stattrak ? 5 : 0))])
+                if (sScr.p_collectionItemsz[c_CurrentOpponentWeps[c].id2 * 15 + (stattrak ? 5 : 0) + 4 - (c_CurrentOpponentWeps[c].quality2 - (stattrak ? 5 : 0))])
                 {
                     co_MainCheckmarks[c] = true;
                 }
@@ -1035,8 +1033,8 @@ public class CoinflipScript : MonoBehaviour {
 
     public void refreshCoinflipContract()
     {
-        int context_temp = 0, max = c_CurrentPlayer.Count();
-        double context_potmoney = 0;
+        int index = 0, max = c_CurrentPlayer.Count();
+        double potMoney = 0;
         if (c_CurrentPlayer.Count() == 0)
         {
             CoinflipInfoText.SetActive(true);
@@ -1049,96 +1047,94 @@ public class CoinflipScript : MonoBehaviour {
         {
             if (child.tag == "coin2Tile")
             {
-                if (context_temp < max)
+                if (index < max)
                 {
                     child.gameObject.SetActive(true);
-                    child.gameObject.name = context_temp.ToString();
-                    if (pScr.PricesDatabase[c_CurrentPlayer[context_temp].id].p_price[(c_CurrentPlayer[context_temp].stattrak ? 5 : 0) + 4 - c_CurrentPlayer[context_temp].worn] > 0)
+                    child.gameObject.name = index.ToString();
+                    if (pScr.PricesDatabase[c_CurrentPlayer[index].id].p_price[(c_CurrentPlayer[index].stattrak ? 5 : 0) + 4 - c_CurrentPlayer[index].worn] > 0)
                     {
-                        context_potmoney += pScr.PricesDatabase[c_CurrentPlayer[context_temp].id].p_price[(c_CurrentPlayer[context_temp].stattrak ? 5 : 0)+ 4 - c_CurrentPlayer[context_temp].worn];
+                        potMoney += pScr.PricesDatabase[c_CurrentPlayer[index].id].p_price[(c_CurrentPlayer[index].stattrak ? 5 : 0)+ 4 - c_CurrentPlayer[index].worn];
                     }
                     foreach (Transform child2 in child.transform)
                     {
                         if (child2.name == "itemName")
                         {
-                            child2.GetComponent<TextMesh>().text = iScr.WeaponsDatabase[c_CurrentPlayer[context_temp].id].name.Substring(0, iScr.WeaponsDatabase[c_CurrentPlayer[context_temp].id].name.IndexOf("|") - 1);
-                            if (c_CurrentPlayer[context_temp].stattrak)
+                            child2.GetComponent<TextMesh>().text = iScr.WeaponsDatabase[c_CurrentPlayer[index].id].name.Substring(0, iScr.WeaponsDatabase[c_CurrentPlayer[index].id].name.IndexOf("|") - 1);
+                            if (c_CurrentPlayer[index].stattrak)
                             {
-                                string context = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
-                                child2.GetComponent<TextMesh>().text = context;
+                                child2.GetComponent<TextMesh>().text = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
                             }
                         }
                         else if (child2.name == "itemNameShadow")
                         {
-                            child2.GetComponent<TextMesh>().text = iScr.WeaponsDatabase[c_CurrentPlayer[context_temp].id].name.Substring(0, iScr.WeaponsDatabase[c_CurrentPlayer[context_temp].id].name.IndexOf("|") - 1);
-                            if (c_CurrentPlayer[context_temp].stattrak)
+                            child2.GetComponent<TextMesh>().text = iScr.WeaponsDatabase[c_CurrentPlayer[index].id].name.Substring(0, iScr.WeaponsDatabase[c_CurrentPlayer[index].id].name.IndexOf("|") - 1);
+                            if (c_CurrentPlayer[index].stattrak)
                             {
-                                string context = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
-                                child2.GetComponent<TextMesh>().text = context;
+                                child2.GetComponent<TextMesh>().text = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
                             }
                         }
                         else if (child2.name == "itemSkin")
                         {
-                            child2.GetComponent<TextMesh>().text = iScr.WeaponsDatabase[c_CurrentPlayer[context_temp].id].name.Substring(iScr.WeaponsDatabase[c_CurrentPlayer[context_temp].id].name.IndexOf("|") + 2, iScr.WeaponsDatabase[c_CurrentPlayer[context_temp].id].name.Length - iScr.WeaponsDatabase[c_CurrentPlayer[context_temp].id].name.IndexOf("|") - 2);
+                            child2.GetComponent<TextMesh>().text = iScr.WeaponsDatabase[c_CurrentPlayer[index].id].name.Substring(iScr.WeaponsDatabase[c_CurrentPlayer[index].id].name.IndexOf("|") + 2, iScr.WeaponsDatabase[c_CurrentPlayer[index].id].name.Length - iScr.WeaponsDatabase[c_CurrentPlayer[index].id].name.IndexOf("|") - 2);
                         }
                         else if (child2.name == "itemSkinShadow")
                         {
-                            child2.GetComponent<TextMesh>().text = iScr.WeaponsDatabase[c_CurrentPlayer[context_temp].id].name.Substring(iScr.WeaponsDatabase[c_CurrentPlayer[context_temp].id].name.IndexOf("|") + 2, iScr.WeaponsDatabase[c_CurrentPlayer[context_temp].id].name.Length - iScr.WeaponsDatabase[c_CurrentPlayer[context_temp].id].name.IndexOf("|") - 2);
+                            child2.GetComponent<TextMesh>().text = iScr.WeaponsDatabase[c_CurrentPlayer[index].id].name.Substring(iScr.WeaponsDatabase[c_CurrentPlayer[index].id].name.IndexOf("|") + 2, iScr.WeaponsDatabase[c_CurrentPlayer[index].id].name.Length - iScr.WeaponsDatabase[c_CurrentPlayer[index].id].name.IndexOf("|") - 2);
                         }
                         else if (child2.name == "itemPic")
                         {
-                            child2.GetComponent<SpriteRenderer>().sprite = hScr.dictSprites[iScr.WeaponsDatabase[c_CurrentPlayer[context_temp].id].sprite];
+                            child2.GetComponent<SpriteRenderer>().sprite = hScr.dictSprites[iScr.WeaponsDatabase[c_CurrentPlayer[index].id].sprite];
                         }
                         else if (child2.name == "itemRarity")
                         {
-                            if (iScr.WeaponsDatabase[c_CurrentPlayer[context_temp].id].quality == 0)
+                            if (iScr.WeaponsDatabase[c_CurrentPlayer[index].id].quality == 0)
                             {
                                 child2.GetComponent<SpriteRenderer>().color = hScr.RarityColors[0];
                             }
-                            else if (iScr.WeaponsDatabase[c_CurrentPlayer[context_temp].id].quality == 1)
+                            else if (iScr.WeaponsDatabase[c_CurrentPlayer[index].id].quality == 1)
                             {
                                 child2.GetComponent<SpriteRenderer>().color = hScr.RarityColors[1];
                             }
-                            else if (iScr.WeaponsDatabase[c_CurrentPlayer[context_temp].id].quality == 2)
+                            else if (iScr.WeaponsDatabase[c_CurrentPlayer[index].id].quality == 2)
                             {
                                 child2.GetComponent<SpriteRenderer>().color = hScr.RarityColors[2];
                             }
-                            else if (iScr.WeaponsDatabase[c_CurrentPlayer[context_temp].id].quality == 3)
+                            else if (iScr.WeaponsDatabase[c_CurrentPlayer[index].id].quality == 3)
                             {
                                 child2.GetComponent<SpriteRenderer>().color = hScr.RarityColors[3];
                             }
-                            else if (iScr.WeaponsDatabase[c_CurrentPlayer[context_temp].id].quality == 4)
+                            else if (iScr.WeaponsDatabase[c_CurrentPlayer[index].id].quality == 4)
                             {
                                 child2.GetComponent<SpriteRenderer>().color = hScr.RarityColors[4];
                             }
-                            else if (iScr.WeaponsDatabase[c_CurrentPlayer[context_temp].id].quality == 5)
+                            else if (iScr.WeaponsDatabase[c_CurrentPlayer[index].id].quality == 5)
                             {
                                 child2.GetComponent<SpriteRenderer>().color = hScr.RarityColors[5];
                             }
-                            else if (iScr.WeaponsDatabase[c_CurrentPlayer[context_temp].id].quality == 6)
+                            else if (iScr.WeaponsDatabase[c_CurrentPlayer[index].id].quality == 6)
                             {
                                 child2.GetComponent<SpriteRenderer>().color = hScr.RarityColors[6];
                             }
                         }
                         else if (child2.name == "itemQuality")
                         {
-                            if (c_CurrentPlayer[context_temp].worn == 0)
+                            if (c_CurrentPlayer[index].worn == 0)
                             {
                                 child2.GetComponent<TextMesh>().text = "Factory New";
                             }
-                            if (c_CurrentPlayer[context_temp].worn == 1)
+                            if (c_CurrentPlayer[index].worn == 1)
                             {
                                 child2.GetComponent<TextMesh>().text = "Minimal Wear";
                             }
-                            if (c_CurrentPlayer[context_temp].worn == 2)
+                            if (c_CurrentPlayer[index].worn == 2)
                             {
                                 child2.GetComponent<TextMesh>().text = "Field-Tested";
                             }
-                            if (c_CurrentPlayer[context_temp].worn == 3)
+                            if (c_CurrentPlayer[index].worn == 3)
                             {
                                 child2.GetComponent<TextMesh>().text = "Well-Worn";
                             }
-                            if (c_CurrentPlayer[context_temp].worn == 4)
+                            if (c_CurrentPlayer[index].worn == 4)
                             {
                                 child2.GetComponent<TextMesh>().text = "Battle-Scarred";
                             }
@@ -1149,13 +1145,13 @@ public class CoinflipScript : MonoBehaviour {
                 {
                     child.gameObject.SetActive(false);
                 }
-                context_temp++;
+                index++;
             }
         }
-        CoinflipPotHeader.text = "POT: <color=#fadb47>$" + context_potmoney.ToString("F") + "</color>";
+        CoinflipPotHeader.text = "POT: <color=#fadb47>$" + potMoney.ToString("F") + "</color>";
         if (CoinflipJoining)
         {
-            if(context_potmoney > c_CurrentOpponentPrice*0.7 && context_potmoney < c_CurrentOpponentPrice*1.3)
+            if(potMoney > c_CurrentOpponentPrice*0.7 && potMoney < c_CurrentOpponentPrice*1.3)
             {
                 c_TargetHeader.text = "TARGET: <color=#4CAF50>$" + (c_CurrentOpponentPrice * 0.7).ToString("F") + " - $" + (c_CurrentOpponentPrice * 1.3).ToString("F") + "</color>";
                 c_ButtonRightGray.SetActive(false);
@@ -1168,7 +1164,7 @@ public class CoinflipScript : MonoBehaviour {
         }
         else
         {
-            if (context_potmoney > 5 && context_potmoney < 5000)
+            if (potMoney > 5 && potMoney < 5000)
             {
                 c_TargetHeader.text = "TARGET: <color=#4CAF50>$5.00 - $5000.00</color>";
                 c_ButtonRightGray.SetActive(false);
@@ -1179,7 +1175,7 @@ public class CoinflipScript : MonoBehaviour {
                 c_ButtonRightGray.SetActive(true);
             }
         }
-        playerChance = context_potmoney;
+        playerChance = potMoney;
     }
 
     public void refreshcoinflipInventory()
@@ -1235,109 +1231,104 @@ public class CoinflipScript : MonoBehaviour {
         {
             CoinflipFadeRight.gameObject.SetActive(true);
         }
-        int context_temp = CoinflipcurrentPage * 9;
+        int index = CoinflipcurrentPage * 9;
         foreach (Transform child in coinflipInventory.transform)
         {
             if (child.tag == "coinTile")
             {
-                if (context_temp < nLen)
+                if (index < nLen)
                 {
                     child.gameObject.SetActive(false);
-                    child.gameObject.name = context_temp.ToString();
+                    child.gameObject.name = index.ToString();
                     foreach (Transform child2 in child.transform)
                     {
                         if (child2.name == "itemName")
                         {
-                            child2.GetComponent<TextMesh>().text = iScr.WeaponsDatabase[coinflipList[context_temp].id].name.Substring(0, iScr.WeaponsDatabase[coinflipList[context_temp].id].name.IndexOf("|") - 1);
-                            if (coinflipList[context_temp].stattrak)
+                            child2.GetComponent<TextMesh>().text = iScr.WeaponsDatabase[coinflipList[index].id].name.Substring(0, iScr.WeaponsDatabase[coinflipList[index].id].name.IndexOf("|") - 1);
+                            if (coinflipList[index].stattrak)
                             {
-                                string context = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
-                                child2.GetComponent<TextMesh>().text = context;
+                                child2.GetComponent<TextMesh>().text = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
                             }
                         }
                         else if (child2.name == "itemNameShadow")
                         {
-                            child2.GetComponent<TextMesh>().text = iScr.WeaponsDatabase[coinflipList[context_temp].id].name.Substring(0, iScr.WeaponsDatabase[coinflipList[context_temp].id].name.IndexOf("|") - 1);
-                            if (coinflipList[context_temp].stattrak)
+                            child2.GetComponent<TextMesh>().text = iScr.WeaponsDatabase[coinflipList[index].id].name.Substring(0, iScr.WeaponsDatabase[coinflipList[index].id].name.IndexOf("|") - 1);
+                            if (coinflipList[index].stattrak)
                             {
-                                string context = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
-                                child2.GetComponent<TextMesh>().text = context;
+                                child2.GetComponent<TextMesh>().text = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
                             }
                         }
                         else if (child2.name == "itemSkin")
                         {
-                            child2.GetComponent<TextMesh>().text = iScr.WeaponsDatabase[coinflipList[context_temp].id].name.Substring(iScr.WeaponsDatabase[coinflipList[context_temp].id].name.IndexOf("|") + 2, iScr.WeaponsDatabase[coinflipList[context_temp].id].name.Length - iScr.WeaponsDatabase[coinflipList[context_temp].id].name.IndexOf("|") - 2);
+                            child2.GetComponent<TextMesh>().text = iScr.WeaponsDatabase[coinflipList[index].id].name.Substring(iScr.WeaponsDatabase[coinflipList[index].id].name.IndexOf("|") + 2, iScr.WeaponsDatabase[coinflipList[index].id].name.Length - iScr.WeaponsDatabase[coinflipList[index].id].name.IndexOf("|") - 2);
                         }
                         else if (child2.name == "itemSkinShadow")
                         {
-                            child2.GetComponent<TextMesh>().text = iScr.WeaponsDatabase[coinflipList[context_temp].id].name.Substring(iScr.WeaponsDatabase[coinflipList[context_temp].id].name.IndexOf("|") + 2, iScr.WeaponsDatabase[coinflipList[context_temp].id].name.Length - iScr.WeaponsDatabase[coinflipList[context_temp].id].name.IndexOf("|") - 2);
+                            child2.GetComponent<TextMesh>().text = iScr.WeaponsDatabase[coinflipList[index].id].name.Substring(iScr.WeaponsDatabase[coinflipList[index].id].name.IndexOf("|") + 2, iScr.WeaponsDatabase[coinflipList[index].id].name.Length - iScr.WeaponsDatabase[coinflipList[index].id].name.IndexOf("|") - 2);
                         }
                         else if (child2.name == "itemPic")
                         {
-                            SpriteRenderer context_temp2 = child2.GetComponent<SpriteRenderer>();
-                            Sprite context_temp3 = hScr.dictSprites[iScr.WeaponsDatabase[coinflipList[context_temp].id].sprite];
-                            child2.GetComponent<SpriteRenderer>().sprite = context_temp3;
-                            context_temp2.sprite = context_temp3;
+                            child2.GetComponent<SpriteRenderer>().sprite = hScr.dictSprites[iScr.WeaponsDatabase[coinflipList[index].id].sprite];
                         }
                         else if (child2.name == "itemRarity")
                         {
-                            if (iScr.WeaponsDatabase[coinflipList[context_temp].id].quality == 0)
+                            if (iScr.WeaponsDatabase[coinflipList[index].id].quality == 0)
                             {
                                 child2.GetComponent<SpriteRenderer>().color = hScr.RarityColors[0];
                             }
-                            else if (iScr.WeaponsDatabase[coinflipList[context_temp].id].quality == 1)
+                            else if (iScr.WeaponsDatabase[coinflipList[index].id].quality == 1)
                             {
                                 child2.GetComponent<SpriteRenderer>().color = hScr.RarityColors[1];
                             }
-                            else if (iScr.WeaponsDatabase[coinflipList[context_temp].id].quality == 2)
+                            else if (iScr.WeaponsDatabase[coinflipList[index].id].quality == 2)
                             {
                                 child2.GetComponent<SpriteRenderer>().color = hScr.RarityColors[2];
                             }
-                            else if (iScr.WeaponsDatabase[coinflipList[context_temp].id].quality == 3)
+                            else if (iScr.WeaponsDatabase[coinflipList[index].id].quality == 3)
                             {
                                 child2.GetComponent<SpriteRenderer>().color = hScr.RarityColors[3];
                             }
-                            else if (iScr.WeaponsDatabase[coinflipList[context_temp].id].quality == 4)
+                            else if (iScr.WeaponsDatabase[coinflipList[index].id].quality == 4)
                             {
                                 child2.GetComponent<SpriteRenderer>().color = hScr.RarityColors[4];
                             }
-                            else if (iScr.WeaponsDatabase[coinflipList[context_temp].id].quality == 5)
+                            else if (iScr.WeaponsDatabase[coinflipList[index].id].quality == 5)
                             {
                                 child2.GetComponent<SpriteRenderer>().color = hScr.RarityColors[5];
                             }
-                            else if (iScr.WeaponsDatabase[coinflipList[context_temp].id].quality == 6)
+                            else if (iScr.WeaponsDatabase[coinflipList[index].id].quality == 6)
                             {
                                 child2.GetComponent<SpriteRenderer>().color = hScr.RarityColors[6];
                             }
                         }
                         else if (child2.name == "itemQuality")
                         {
-                            if (coinflipList[context_temp].worn == 0)
+                            if (coinflipList[index].worn == 0)
                             {
                                 child2.GetComponent<TextMesh>().text = "Factory New";
                             }
-                            if (coinflipList[context_temp].worn == 1)
+                            if (coinflipList[index].worn == 1)
                             {
                                 child2.GetComponent<TextMesh>().text = "Minimal Wear";
                             }
-                            if (coinflipList[context_temp].worn == 2)
+                            if (coinflipList[index].worn == 2)
                             {
                                 child2.GetComponent<TextMesh>().text = "Field-Tested";
                             }
-                            if (coinflipList[context_temp].worn == 3)
+                            if (coinflipList[index].worn == 3)
                             {
                                 child2.GetComponent<TextMesh>().text = "Well-Worn";
                             }
-                            if (coinflipList[context_temp].worn == 4)
+                            if (coinflipList[index].worn == 4)
                             {
                                 child2.GetComponent<TextMesh>().text = "Battle-Scarred";
                             }
                         }
                         else if (child2.name == "itemPrice")
                         {
-                            if (pricesScript.GetComponent<prices>().PricesDatabase[coinflipList[context_temp].id].p_price[(coinflipList[context_temp].stattrak ? 5 : 0) + 4 - coinflipList[context_temp].worn] > 0)
+                            if (pricesScript.GetComponent<prices>().PricesDatabase[coinflipList[index].id].p_price[(coinflipList[index].stattrak ? 5 : 0) + 4 - coinflipList[index].worn] > 0)
                             {
-                                child2.GetComponent<TextMesh>().text = "$" + pricesScript.GetComponent<prices>().PricesDatabase[coinflipList[context_temp].id].p_price[(coinflipList[context_temp].stattrak ? 5 : 0) + 4 - coinflipList[context_temp].worn].ToString("F");
+                                child2.GetComponent<TextMesh>().text = "$" + pricesScript.GetComponent<prices>().PricesDatabase[coinflipList[index].id].p_price[(coinflipList[index].stattrak ? 5 : 0) + 4 - coinflipList[index].worn].ToString("F");
                             }
                             else
                             {
@@ -1346,9 +1337,9 @@ public class CoinflipScript : MonoBehaviour {
                         }
                         else if (child2.name == "itemPriceShadow")
                         {
-                            if (pricesScript.GetComponent<prices>().PricesDatabase[coinflipList[context_temp].id].p_price[(coinflipList[context_temp].stattrak ? 5 : 0) + 4 - coinflipList[context_temp].worn] > 0)
+                            if (pricesScript.GetComponent<prices>().PricesDatabase[coinflipList[index].id].p_price[(coinflipList[index].stattrak ? 5 : 0) + 4 - coinflipList[index].worn] > 0)
                             {
-                                child2.GetComponent<TextMesh>().text = "$" + pricesScript.GetComponent<prices>().PricesDatabase[coinflipList[context_temp].id].p_price[(coinflipList[context_temp].stattrak ? 5 : 0) + 4 - coinflipList[context_temp].worn].ToString("F");
+                                child2.GetComponent<TextMesh>().text = "$" + pricesScript.GetComponent<prices>().PricesDatabase[coinflipList[index].id].p_price[(coinflipList[index].stattrak ? 5 : 0) + 4 - coinflipList[index].worn].ToString("F");
                             }
                             else
                             {
@@ -1362,7 +1353,7 @@ public class CoinflipScript : MonoBehaviour {
                 {
                     child.gameObject.SetActive(false);
                 }
-                context_temp++;
+                index++;
             }
         }
     }
