@@ -203,7 +203,7 @@ public class JackpotScript : MonoBehaviour {
 
 			JackpotStarted = true;
 
-			for (int i = 0; i < 50; i++)
+			for (int i = 0; i < JackpotCheckmarks.Length; i++)
 			{
 				if (sScr.p_collectionItemsz [JackpotList [i].id*15 + ((JackpotList [i].stattrak ? 5 : 0)+(4 - JackpotList [i].worn))] == true) {
 					JackpotCheckmarks [i] = true;
@@ -296,8 +296,7 @@ public class JackpotScript : MonoBehaviour {
 
 						JackpotSkinsAmount.text = "WIN!";
 
-						SpriteRenderer JackpotStar2Sprite = JackpotStar2.GetComponent<SpriteRenderer>();
-						JackpotStar2Sprite.color = c_buttongreen;
+						JackpotStar2.GetComponent<SpriteRenderer>().color = c_buttongreen;
 
 						JackpotEndedText.text = "You won $" + totalPrice.ToString("F")+ " pot!";
 				} else {
@@ -309,8 +308,7 @@ public class JackpotScript : MonoBehaviour {
 
 					JackpotSkinsAmount.text = "LOSE";
 
-					SpriteRenderer JackpotStar2Sprite = JackpotStar2.GetComponent<SpriteRenderer>();
-					JackpotStar2Sprite.color = handlerScript.RarityColors [5];
+					JackpotStar2.GetComponent<SpriteRenderer>().color = handlerScript.RarityColors [5];
 
 						JackpotEndedText.text = "You lost $" + playerChance.ToString ("F") + "!";
 				}
@@ -321,127 +319,127 @@ public class JackpotScript : MonoBehaviour {
 
 				handlerScript.beep1.Play ();
 
-				int randomMedal = Random.Range (0, pricez.PricesDatabase.Count);
+				int randomSkin = Random.Range (0, pricez.PricesDatabase.Count);
 				int randomWear = Random.Range (0, 5);
 				bool randomStattrak = false;
 
 				if (difficulty == 0) {
 				do {
 					do {
-						randomMedal = Random.Range (0, pricez.PricesDatabase.Count);
-					} while (JackpotCheckSkin (randomMedal) != true);
+						randomSkin = Random.Range (0, pricez.PricesDatabase.Count);
+					} while (JackpotCheckSkin (randomSkin) != true);
 
 					randomWear = Random.Range (0, 5);
 					randomStattrak = false;
 
 					if (Random.Range(0,100) < 20) {
-						if (pricez.PricesDatabase [randomMedal].p_price [5 + (4 - randomWear)] > 0) {
+						if (pricez.PricesDatabase [randomSkin].p_price [5 + (4 - randomWear)] > 0) {
 							randomStattrak = true;
 						} else {
 							randomStattrak = false;
 						}
 					}
 
-				} while (pricez.PricesDatabase [randomMedal].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] > Random.Range(1,5) || pricez.PricesDatabase [randomMedal].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] <= 0f);
+				} while (pricez.PricesDatabase [randomSkin].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] > Random.Range(1,5) || pricez.PricesDatabase [randomSkin].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] <= 0f);
 
 				} else if (difficulty == 1) {
 					do {
 						do {
-							randomMedal = Random.Range (0, pricez.PricesDatabase.Count);
-						} while (JackpotCheckSkin (randomMedal) != true);
+							randomSkin = Random.Range (0, pricez.PricesDatabase.Count);
+						} while (JackpotCheckSkin (randomSkin) != true);
 
 						randomWear = Random.Range (0, 5);
 						randomStattrak = false;
 
 						if (Random.Range(0,100) < 20) {
-							if (pricez.PricesDatabase [randomMedal].p_price [5 + (4 - randomWear)] > 0) {
+							if (pricez.PricesDatabase [randomSkin].p_price [5 + (4 - randomWear)] > 0) {
 								randomStattrak = true;
 							} else {
 								randomStattrak = false;
 							}
 						}
 
-					} while (pricez.PricesDatabase [randomMedal].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] <= 0f || pricez.PricesDatabase [randomMedal].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] > Random.Range(5,13));
+					} while (pricez.PricesDatabase [randomSkin].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] <= 0f || pricez.PricesDatabase [randomSkin].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] > Random.Range(5,13));
 				
 				} else if (difficulty == 2) {
 					do {
 						do {
-							randomMedal = Random.Range (0, pricez.PricesDatabase.Count);
-						} while (JackpotCheckSkin (randomMedal) != true);
+							randomSkin = Random.Range (0, pricez.PricesDatabase.Count);
+						} while (JackpotCheckSkin (randomSkin) != true);
 
 						randomWear = Random.Range (0, 5);
 						randomStattrak = false;
 
 						if (Random.Range(0,100) < 20) {
-							if (pricez.PricesDatabase [randomMedal].p_price [5 + (4 - randomWear)] > 0) {
+							if (pricez.PricesDatabase [randomSkin].p_price [5 + (4 - randomWear)] > 0) {
 								randomStattrak = true;
 							} else {
 								randomStattrak = false;
 							}
 						}
 
-					} while (pricez.PricesDatabase [randomMedal].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] <= 0f || pricez.PricesDatabase [randomMedal].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] > Random.Range(15,50));
+					} while (pricez.PricesDatabase [randomSkin].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] <= 0f || pricez.PricesDatabase [randomSkin].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] > Random.Range(15,50));
 				
 				} else if (difficulty == 3) {
 					do {
 						do {
-							randomMedal = Random.Range (0, pricez.PricesDatabase.Count);
-						} while (JackpotCheckSkin (randomMedal) != true);
+							randomSkin = Random.Range (0, pricez.PricesDatabase.Count);
+						} while (JackpotCheckSkin (randomSkin) != true);
 
 						randomWear = Random.Range (0, 5);
 						randomStattrak = false;
 
 						if (Random.Range(0,100) < 20) {
-							if (pricez.PricesDatabase [randomMedal].p_price [5 + (4 - randomWear)] > 0) {
+							if (pricez.PricesDatabase [randomSkin].p_price [5 + (4 - randomWear)] > 0) {
 								randomStattrak = true;
 							} else {
 								randomStattrak = false;
 							}
 						}
 
-					} while (pricez.PricesDatabase [randomMedal].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] <= Random.Range(0f,0.2f) || pricez.PricesDatabase [randomMedal].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] > Random.Range(50,85));
+					} while (pricez.PricesDatabase [randomSkin].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] <= Random.Range(0f,0.2f) || pricez.PricesDatabase [randomSkin].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] > Random.Range(50,85));
 				
 				} else if (difficulty == 4) {
 					do {
 						do {
-							randomMedal = Random.Range (0, pricez.PricesDatabase.Count);
-						} while (JackpotCheckSkin (randomMedal) != true);
+							randomSkin = Random.Range (0, pricez.PricesDatabase.Count);
+						} while (JackpotCheckSkin (randomSkin) != true);
 
 						randomWear = Random.Range (0, 5);
 						randomStattrak = false;
 
 						if (Random.Range(0,100) < 20) {
-							if (pricez.PricesDatabase [randomMedal].p_price [5 + (4 - randomWear)] > 0) {
+							if (pricez.PricesDatabase [randomSkin].p_price [5 + (4 - randomWear)] > 0) {
 								randomStattrak = true;
 							} else {
 								randomStattrak = false;
 							}
 						}
 
-					} while (pricez.PricesDatabase [randomMedal].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] <= Random.Range(0f,0.5f) || pricez.PricesDatabase [randomMedal].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] > Random.Range(80,200));
+					} while (pricez.PricesDatabase [randomSkin].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] <= Random.Range(0f,0.5f) || pricez.PricesDatabase [randomSkin].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] > Random.Range(80,200));
 				
 				} else if (difficulty == 5) {
 					do {
 						do {
-							randomMedal = Random.Range (0, pricez.PricesDatabase.Count);
-						} while (JackpotCheckSkin (randomMedal) != true);
+							randomSkin = Random.Range (0, pricez.PricesDatabase.Count);
+						} while (JackpotCheckSkin (randomSkin) != true);
 
 						randomWear = Random.Range (0, 5);
 						randomStattrak = false;
 
 						if (Random.Range(0,100) < 20) {
-							if (pricez.PricesDatabase [randomMedal].p_price [5 + (4 - randomWear)] > 0) {
+							if (pricez.PricesDatabase [randomSkin].p_price [5 + (4 - randomWear)] > 0) {
 								randomStattrak = true;
 							} else {
 								randomStattrak = false;
 							}
 						}
 
-					} while (pricez.PricesDatabase [randomMedal].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] <= Random.Range(0f,1f) || pricez.PricesDatabase [randomMedal].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] > 6000f);
+					} while (pricez.PricesDatabase [randomSkin].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] <= Random.Range(0f,1f) || pricez.PricesDatabase [randomSkin].p_price [(randomStattrak ? 5 : 0)+(4 - randomWear)] > 6000f);
 				
 				}
 
-				JackpotList.Add (new JackpotSkin (sScr.openedCases + 1 + nr, randomMedal, randomWear, pricez.PricesDatabase[randomMedal].p_price[(randomStattrak ? 5 : 0)+(4 - randomWear)], randomStattrak));
+				JackpotList.Add (new JackpotSkin (sScr.openedCases + 1 + nr, randomSkin, randomWear, pricez.PricesDatabase[randomSkin].p_price[(randomStattrak ? 5 : 0)+(4 - randomWear)], randomStattrak));
 
 				JackpotList = JackpotList.OrderByDescending (o => o.price).ToList ();
 
@@ -515,26 +513,24 @@ public class JackpotScript : MonoBehaviour {
 					foreach (Transform child2 in child.transform) {  
 		
 						if (child2.name == "itemName") {  
-							child2.GetComponent<TextMesh> ().text = itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.Substring (0, (int)itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.IndexOf ("|") - 1);  
+							child2.GetComponent<TextMesh> ().text = itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.Substring (0, itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.IndexOf ("|") - 1);  
 		
 							if (handlerScript.contractSelectedItems [i].stattrak) {  
-								string newS = "StatTrak™ " + child2.GetComponent<TextMesh> ().text;  
-								child2.GetComponent<TextMesh> ().text = newS;
+								child2.GetComponent<TextMesh> ().text = "StatTrak™ " + child2.GetComponent<TextMesh> ().text;
 							}
 		
 						} else if (child2.name == "itemNameShadow") {  
-							child2.GetComponent<TextMesh> ().text = itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.Substring (0, (int)itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.IndexOf ("|") - 1);  
+							child2.GetComponent<TextMesh> ().text = itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.Substring (0, itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.IndexOf ("|") - 1);  
 		
 							if (handlerScript.contractSelectedItems [i].stattrak) {  
-								string newS = "StatTrak™ " + child2.GetComponent<TextMesh> ().text;  
-								child2.GetComponent<TextMesh> ().text = newS;
+								child2.GetComponent<TextMesh> ().text = "StatTrak™ " + child2.GetComponent<TextMesh> ().text;
 							}
 		
 						} else if (child2.name == "itemSkin") {  
-							child2.GetComponent<TextMesh> ().text = itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.Substring ((int)itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.IndexOf ("|") + 2, (int)(itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.Length - itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.IndexOf ("|") - 2));  
+							child2.GetComponent<TextMesh> ().text = itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.Substring (itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.IndexOf ("|") + 2, itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.Length - itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.IndexOf ("|") - 2);  
 		
 						} else if (child2.name == "itemSkinShadow") {  
-							child2.GetComponent<TextMesh> ().text = itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.Substring ((int)itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.IndexOf ("|") + 2, (int)(itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.Length - itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.IndexOf ("|") - 2));  
+							child2.GetComponent<TextMesh> ().text = itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.Substring (itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.IndexOf ("|") + 2, itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.Length - itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.IndexOf ("|") - 2);  
 		
 						} else if (child2.name == "itemPic") {  
 							child2.GetComponent<SpriteRenderer> ().sprite = handlerScript.dictSprites[itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].sprite];  
@@ -643,32 +639,27 @@ public class JackpotScript : MonoBehaviour {
 					foreach (Transform child2 in child.transform) {   
 
 						if (child2.name == "itemName") {   
-							child2.GetComponent<TextMesh> ().text = itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.Substring (0, (int)itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.IndexOf ("|") - 1);   
+							child2.GetComponent<TextMesh> ().text = itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.Substring (0, itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.IndexOf ("|") - 1);   
 
 							if (handlerScript.conSorted [disItem].stattrak) {   
-								string newS = "StatTrak™ " + child2.GetComponent<TextMesh> ().text;   
-								child2.GetComponent<TextMesh> ().text = newS;  
+								child2.GetComponent<TextMesh> ().text = "StatTrak™ " + child2.GetComponent<TextMesh> ().text;  
 							}  
 
 						} else if (child2.name == "itemNameShadow") {   
-							child2.GetComponent<TextMesh> ().text = itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.Substring (0, (int)itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.IndexOf ("|") - 1);   
+							child2.GetComponent<TextMesh> ().text = itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.Substring (0, itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.IndexOf ("|") - 1);   
 
 							if (handlerScript.conSorted [disItem].stattrak) {   
-								string newS = "StatTrak™ " + child2.GetComponent<TextMesh> ().text;   
-								child2.GetComponent<TextMesh> ().text = newS;   
+								child2.GetComponent<TextMesh> ().text = "StatTrak™ " + child2.GetComponent<TextMesh> ().text;   
 							}   
 
 						} else if (child2.name == "itemSkin") {   
-							child2.GetComponent<TextMesh> ().text = itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.Substring ((int)itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.IndexOf ("|") + 2, (int)(itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.Length - itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.IndexOf ("|") - 2));   
+							child2.GetComponent<TextMesh> ().text = itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.Substring (itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.IndexOf ("|") + 2, itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.Length - itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.IndexOf ("|") - 2);   
 
 						} else if (child2.name == "itemSkinShadow") {   
-							child2.GetComponent<TextMesh> ().text = itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.Substring ((int)itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.IndexOf ("|") + 2, (int)(itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.Length - itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.IndexOf ("|") - 2));   
+							child2.GetComponent<TextMesh> ().text = itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.Substring (itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.IndexOf ("|") + 2, itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.Length - itemz.WeaponsDatabase[handlerScript.conSorted[disItem].id].name.IndexOf ("|") - 2);   
 
 						} else if (child2.name == "itemPic") {   
-							SpriteRenderer ren = child2.GetComponent<SpriteRenderer>(); 
-							Sprite spritez = handlerScript.dictSprites [itemz.WeaponsDatabase [handlerScript.conSorted [disItem].id].sprite];
-							child2.GetComponent<SpriteRenderer> ().sprite = spritez;
-							ren.sprite = spritez;
+							child2.GetComponent<SpriteRenderer> ().sprite = handlerScript.dictSprites [itemz.WeaponsDatabase [handlerScript.conSorted [disItem].id].sprite];
 
 						} else if (child2.name == "itemRarity") {   
 
