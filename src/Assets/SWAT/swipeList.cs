@@ -66,8 +66,8 @@ public class swipeList : MonoBehaviour {
     private List<List<int>> CountListItems = new List<List<int>>();
     private List<List<int>> CountListKnife = new List<List<int>>();
 
-    private List<bool> CountListItemsStattrak = new List<bool>();
-    private List<bool> CountListKnifeStattrak = new List<bool>();
+    private List<bool> CountListItemsNoStattrak = new List<bool>();
+    private List<bool> CountListKnifeNoStattrak = new List<bool>();
 
     //List ignoring stattrak for some cases
     private int[] noStattrakCollection = new int[] { 9, 11, 15, 16, 5, 18, 7, 68, 55, 69, 76 };
@@ -267,26 +267,26 @@ public class swipeList : MonoBehaviour {
 
                         CountListItems.Add(new List<int>());
                         for (int ii = 0; ii < CollectionItems[i].collectionId.Count; ii++) {
-                            var ff = from weapons in itemsDB.WeaponsDatabase
+                            var weaponIdsQuery = from weapons in itemsDB.WeaponsDatabase
                                      where weapons.collection == CollectionItems[i].collectionId[ii]
                                      orderby weapons.quality descending
                                      select weapons.id;
-                            List<int> @as = ff.ToList();
-                            CountListItems[i].AddRange(@as);
-                            @as.Clear();
+                            List<int> weaponIds = weaponIdsQuery.ToList();
+                            CountListItems[i].AddRange(weaponIds);
+                            weaponIds.Clear();
                         }
 
-                        bool stattrak = false;
+                        bool noStattrak = false;
                         for (int ii = 0; ii < noStattrakCollection.Count(); ii++) {
                             if (CollectionItems[i].collectionId[0] == noStattrakCollection[ii]) {
-                                stattrak = true;
+                                noStattrak = true;
                                 break;
                             }
                         }
 
-                        CountListItemsStattrak.Add(stattrak);
+                        CountListItemsNoStattrak.Add(noStattrak);
 
-                        if (stattrak) {
+                        if (noStattrak) {
                             collectionItemsCount[i] = CountListItems[i].Count * 5;
                         } else {
                             collectionItemsCount[i] = CountListItems[i].Count * 10;
@@ -320,33 +320,33 @@ public class swipeList : MonoBehaviour {
                         CountListKnife.Add(new List<int>());
 
                         if (CollectionKnifeItems[i].filter == "Gloves |") {
-                            var ff = from weapons in itemsDB.WeaponsDatabase
+                            var weaponIdsQuery = from weapons in itemsDB.WeaponsDatabase
                                      where weapons.collection == 71 && weapons.quality == 5
                                      orderby weapons.quality descending
                                      select weapons.id;
-                            List<int> @as = ff.ToList();
-                            CountListKnife[i].AddRange(@as);
-                            @as.Clear();
+                            List<int> weaponIds = weaponIdsQuery.ToList();
+                            CountListKnife[i].AddRange(weaponIds);
+                            weaponIds.Clear();
                         } else {
-                            var ff = from weapons in itemsDB.WeaponsDatabase
+                            var weaponIdsQuery = from weapons in itemsDB.WeaponsDatabase
                                      where weapons.name.StartsWith(CollectionKnifeItems[i].filter)
                                      orderby weapons.quality descending
                                      select weapons.id;
-                            List<int> @as = ff.ToList();
-                            CountListKnife[i].AddRange(@as);
-                            @as.Clear();
+                            List<int> weaponIds = weaponIdsQuery.ToList();
+                            CountListKnife[i].AddRange(weaponIds);
+                            weaponIds.Clear();
                         }
-                        bool stattrak = false;
+                        bool noStattrak = false;
                         if (CollectionKnifeItems[i].filter == "Gloves |") {
-                            stattrak = true;
+                            noStattrak = true;
                         }
                         for (int ii = 0; ii < noStattrakCollection.Count(); ii++) {
                             if (itemsDB.WeaponsDatabase[CountListKnife[i][0]].collection == noStattrakCollection[ii]) {
-                                stattrak = true;
+                                noStattrak = true;
                             }
                         }
-                        CountListKnifeStattrak.Add(stattrak);
-                        if (stattrak) {
+                        CountListKnifeNoStattrak.Add(noStattrak);
+                        if (noStattrak) {
                             collectionKnifeCount[i] = CountListKnife[i].Count * 5;
                         } else {
                             collectionKnifeCount[i] = CountListKnife[i].Count * 10;
@@ -369,7 +369,7 @@ public class swipeList : MonoBehaviour {
         }
         int total = 0;
         if (collectionType == 0) {
-            if (!CountListItemsStattrak[listId]) {
+            if (!CountListItemsNoStattrak[listId]) {
                 for (int i = 0; i < CountListItems[listId].Count; i++) {
                     for (int ii = 0; ii < 10; ii++) {
                         if (saveScr.p_collectionItemsz[CountListItems[listId][i] * 15 + ii]) {
@@ -386,13 +386,13 @@ public class swipeList : MonoBehaviour {
                     }
                 }
             }
-            if (!CountListItemsStattrak[listId]) {
+            if (!CountListItemsNoStattrak[listId]) {
                 CollectionItemProgressText.text = "Current Progress: " + total + "/" + CountListItems[listId].Count * 10 + " (" + ((((float)total) / ((float)(CountListItems[listId].Count * 10))) * 100).ToString("0") + "%)";
             } else {
                 CollectionItemProgressText.text = "Current Progress: " + total + "/" + CountListItems[listId].Count * 5 + " (" + ((((float)total) / ((float)(CountListItems[listId].Count * 5))) * 100).ToString("0") + "%)";
             }
         } else if (collectionType == 1) {
-            if (!CountListKnifeStattrak[listId]) {
+            if (!CountListKnifeNoStattrak[listId]) {
                 for (int i = 0; i < CountListKnife[listId].Count; i++) {
                     for (int ii = 0; ii < 10; ii++) {
                         if (saveScr.p_collectionItemsz[CountListKnife[listId][i] * 15 + ii]) {
@@ -409,7 +409,7 @@ public class swipeList : MonoBehaviour {
                     }
                 }
             }
-            if (!CountListKnifeStattrak[listId]) {
+            if (!CountListKnifeNoStattrak[listId]) {
                 CollectionItemProgressText.text = "Current Progress: " + total + "/" + CountListKnife[listId].Count * 10 + " (" + ((((float)total) / ((float)(CountListKnife[listId].Count * 10))) * 100).ToString("0") + "%)";
             } else {
                 CollectionItemProgressText.text = "Current Progress: " + total + "/" + CountListKnife[listId].Count * 5 + " (" + ((((float)total) / ((float)(CountListKnife[listId].Count * 5))) * 100).ToString("0") + "%)";
@@ -420,12 +420,12 @@ public class swipeList : MonoBehaviour {
     private void collectionUpdateProgress() {
         int total = 0;
         for (int i = 0; i < collectionItemsText.Count; i++) {
-            int ii = 0;
-            if (!CountListItemsStattrak[i]) {
+            int collected = 0;
+            if (!CountListItemsNoStattrak[i]) {
                 for (int iii = 0; iii < CountListItems[i].Count; iii++) {
                     for (int iiii = 0; iiii < 10; iiii++) {
                         if (saveScr.p_collectionItemsz[CountListItems[i][iii] * 15 + iiii]) {
-                            ii++;
+                            collected++;
                         }
                     }
                 }
@@ -433,22 +433,22 @@ public class swipeList : MonoBehaviour {
                 for (int iii = 0; iii < CountListItems[i].Count; iii++) {
                     for (int iiii = 0; iiii < 5; iiii++) {
                         if (saveScr.p_collectionItemsz[CountListItems[i][iii] * 15 + iiii]) {
-                            ii++;
+                            collected++;
                         }
                     }
                 }
             }
-            total = total + ii;
-            collectionItemsText[i].text = ii + "/" + collectionItemsCount[i];
-            collectionItemsSprite[i].transform.localScale = new Vector3(16.3877f * ((float)ii / (float)collectionItemsCount[i]), 0.09798579f, 1f);
+            total = total + collected;
+            collectionItemsText[i].text = collected + "/" + collectionItemsCount[i];
+            collectionItemsSprite[i].transform.localScale = new Vector3(16.3877f * ((float)collected / (float)collectionItemsCount[i]), 0.09798579f, 1f);
         }
         for (int i = 0; i < collectionKnifeText.Count; i++) {
-            int ii = 0;
-            if (!CountListKnifeStattrak[i]) {
+            int collected = 0;
+            if (!CountListKnifeNoStattrak[i]) {
                 for (int iii = 0; iii < CountListKnife[i].Count; iii++) {
                     for (int iiii = 0; iiii < 10; iiii++) {
                         if (saveScr.p_collectionItemsz[CountListKnife[i][iii] * 15 + iiii]) {
-                            ii++;
+                            collected++;
                         }
                     }
                 }
@@ -456,14 +456,14 @@ public class swipeList : MonoBehaviour {
                 for (int iii = 0; iii < CountListKnife[i].Count; iii++) {
                     for (int iiii = 0; iiii < 5; iiii++) {
                         if (saveScr.p_collectionItemsz[CountListKnife[i][iii] * 15 + iiii]) {
-                            ii++;
+                            collected++;
                         }
                     }
                 }
             }
-            total = total + ii;
-            collectionKnifeText[i].text = ii + "/" + collectionKnifeCount[i];
-            collectionKnifeSprite[i].transform.localScale = new Vector3(16.3877f * ((float)ii / (float)collectionKnifeCount[i]), 0.09798579f, 1f);
+            total = total + collected;
+            collectionKnifeText[i].text = collected + "/" + collectionKnifeCount[i];
+            collectionKnifeSprite[i].transform.localScale = new Vector3(16.3877f * ((float)collected / (float)collectionKnifeCount[i]), 0.09798579f, 1f);
         }
 
         saveScr.collectionLastCount = saveScr.collectionCurrentCount;
@@ -700,7 +700,7 @@ public class swipeList : MonoBehaviour {
             ListCollectionItems.Clear();
             ListCollectionItemsId.Clear();
 
-            List<int> x = new List<int>();
+            List<int> weaponIds;
 
             if (collectionType == 0) {
                 for (int i = 0; i < CollectionItems[listId].collectionId.Count; i++) {
@@ -708,29 +708,29 @@ public class swipeList : MonoBehaviour {
                              where weapons.collection == CollectionItems[listId].collectionId[i]
                              orderby weapons.quality descending
                              select weapons.id;
-                    x = q2.ToList();
-                    ListCollectionItemsId.AddRange(x);
-                    x.Clear();
+                    weaponIds = q2.ToList();
+                    ListCollectionItemsId.AddRange(weaponIds);
+                    weaponIds.Clear();
                 }
-                currentCollectionSelectedStattrak = !CountListItemsStattrak[listId];
+                currentCollectionSelectedStattrak = !CountListItemsNoStattrak[listId];
             } else if (collectionType == 1) {
                 if (CollectionKnifeItems[listId].filter == "Gloves |") {
                     var q2 = from weapons in itemsDB.WeaponsDatabase
                              where weapons.collection == 71 && weapons.quality == 5
                              orderby weapons.quality descending
                              select weapons.id;
-                    x = q2.ToList();
-                    ListCollectionItemsId.AddRange(x);
-                    x.Clear();
+                    weaponIds = q2.ToList();
+                    ListCollectionItemsId.AddRange(weaponIds);
+                    weaponIds.Clear();
                     currentCollectionSelectedStattrak = false;
                 } else {
                     var q2 = from weapons in itemsDB.WeaponsDatabase
                               where weapons.name.StartsWith(CollectionKnifeItems[listId].filter)
                               orderby weapons.quality descending
                               select weapons.id;
-                    x = q2.ToList();
-                    ListCollectionItemsId.AddRange(x);
-                    x.Clear();
+                    weaponIds = q2.ToList();
+                    ListCollectionItemsId.AddRange(weaponIds);
+                    weaponIds.Clear();
                     currentCollectionSelectedStattrak = true;
                 }
             }
@@ -745,21 +745,21 @@ public class swipeList : MonoBehaviour {
                     if (child.gameObject.name == "itemName") {
                         child.gameObject.GetComponent<TextMesh>().text = itemsDB.WeaponsDatabase[ListCollectionItemsId[i]].name.Substring(0, itemsDB.WeaponsDatabase[ListCollectionItemsId[i]].name.IndexOf("|") - 1);
                     } else if (child.gameObject.name == "itemsCollected") {
-                        int bb = 0;
+                        int collectedCount = 0;
                         if (!currentCollectionSelectedStattrak) {
                             for (int ii = 0; ii < 5; ii++) {
                                 if (saveScr.p_collectionItemsz[ListCollectionItemsId[i] * 15 + ii]) {
-                                    bb++;
+                                    collectedCount++;
                                 }
                             }
-                            child.gameObject.GetComponent<TextMesh>().text = bb.ToString() + "/" + 5;
+                            child.gameObject.GetComponent<TextMesh>().text = collectedCount.ToString() + "/" + 5;
                         } else {
                             for (int ii = 0; ii < 10; ii++) {
                                 if (saveScr.p_collectionItemsz[ListCollectionItemsId[i] * 15 + ii]) {
-                                    bb++;
+                                    collectedCount++;
                                 }
                             }
-                            child.gameObject.GetComponent<TextMesh>().text = bb.ToString() + "/" + 10;
+                            child.gameObject.GetComponent<TextMesh>().text = collectedCount.ToString() + "/" + 10;
                         }
                     } else if (child.gameObject.name == "itemSkin") {
                         child.gameObject.GetComponent<TextMesh>().text = itemsDB.WeaponsDatabase[ListCollectionItemsId[i]].name.Substring((itemsDB.WeaponsDatabase[ListCollectionItemsId[i]].name.IndexOf("|") + 2), itemsDB.WeaponsDatabase[ListCollectionItemsId[i]].name.Length - itemsDB.WeaponsDatabase[ListCollectionItemsId[i]].name.IndexOf("|") - 2);
@@ -945,7 +945,7 @@ public class swipeList : MonoBehaviour {
 
                     startY = cam.ScreenToWorldPoint(touch.position).y;
 
-                    lastWorldPosition = currentWorldPosition = (Vector2)cam.ScreenToWorldPoint(touch.position);
+                    lastWorldPosition = currentWorldPosition = cam.ScreenToWorldPoint(touch.position);
 
                     endDelta = 0;
                     break;
@@ -956,7 +956,7 @@ public class swipeList : MonoBehaviour {
                             isPressing = false;
                         }
                         lastWorldPosition = currentWorldPosition;
-                        currentWorldPosition = (Vector2)cam.ScreenToWorldPoint(touch.position);
+                        currentWorldPosition = cam.ScreenToWorldPoint(touch.position);
 
                         Vector2 delta = lastWorldPosition - currentWorldPosition;
 
@@ -986,7 +986,7 @@ public class swipeList : MonoBehaviour {
                             }
                         } else {
                             lastWorldPosition = currentWorldPosition;
-                            currentWorldPosition = (Vector2)cam.ScreenToWorldPoint(touch.position);
+                            currentWorldPosition = cam.ScreenToWorldPoint(touch.position);
 
                             endDelta = -(lastWorldPosition.y - currentWorldPosition.y);
 
@@ -1019,25 +1019,25 @@ public class swipeList : MonoBehaviour {
         temppos.y = Mathf.Clamp(temppos.y, minY, maxY);
         CurrentListParent.transform.localPosition = temppos;
 
-        foreach (GameObject ii in ListItems) {
-            if (ii.transform.position.y < 2.23f && ii.transform.position.y > -3.29f) {
-                ii.SetActive(true);
+        foreach (GameObject item in ListItems) {
+            if (item.transform.position.y < 2.23f && item.transform.position.y > -3.29f) {
+                item.SetActive(true);
             } else {
-                ii.SetActive(false);
+                item.SetActive(false);
             }
         }
-        foreach (GameObject ii in ListKnifeItems) {
-            if (ii.transform.position.y < 2.23f && ii.transform.position.y > -3.29f) {
-                ii.SetActive(true);
+        foreach (GameObject item in ListKnifeItems) {
+            if (item.transform.position.y < 2.23f && item.transform.position.y > -3.29f) {
+                item.SetActive(true);
             } else {
-                ii.SetActive(false);
+                item.SetActive(false);
             }
         }
-        foreach (GameObject ii in ListCollectionItems) {
-            if (ii.transform.position.y < 3f && ii.transform.position.y > -3.142) {
-                ii.SetActive(true);
+        foreach (GameObject item in ListCollectionItems) {
+            if (item.transform.position.y < 3f && item.transform.position.y > -3.142) {
+                item.SetActive(true);
             } else {
-                ii.SetActive(false);
+                item.SetActive(false);
             }
         }
     }
