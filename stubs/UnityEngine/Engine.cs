@@ -32,7 +32,6 @@ namespace UnityEngine
             pendingDestroy.Clear();
             Errors.Clear();
             started = false;
-            Time.time = 0f;
             Time.deltaTime = 0f;
             Input.SetTouch(null);
             TouchScreenKeyboard.Opened = null;
@@ -110,14 +109,13 @@ namespace UnityEngine
             return c;
         }
 
-        // One frame: time advances by FrameTime; Start runs before a behaviour's first Update; then every Update.
+        // One frame: Time.deltaTime is FrameTime; Start runs before a behaviour's first Update; then every Update.
         public static void Frame()
         {
             inFrame = true;
             Time.deltaTime = FrameTime;
-            Time.time += FrameTime;
             var behaviours = Objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-            foreach (MonoBehaviour b in behaviours.Where(Running))
+            foreach (MonoBehaviour b in behaviours)
             {
                 if (!b.started && Running(b))
                 {
@@ -278,7 +276,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime;
-        public static float time;
     }
 
     public enum TouchPhase { Began, Moved, Ended }
