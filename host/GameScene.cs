@@ -133,7 +133,7 @@ public static class GameScene
         }
         // The jackpot's winner is item 56: it lies under the pointer where the strip stops (x -66.43 .. -67.57).
         jackpot.JackpotDropStrip = Make("JackpotDropStrip");
-        for (int i = 0; i < 59; i++)
+        for (int i = 0; i < jackpot.jackpotSpinGameObjectz.Length; i++)
         {
             GameObject item = Make("JackpotDropStrip" + i, jackpot.JackpotDropStrip, "itemPic", "itemName", "itemRarity");
             item.transform.localPosition = new Vector3(67.023f + (i - 56) * Step, 3f, 0f);
