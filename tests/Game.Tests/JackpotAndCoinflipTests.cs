@@ -152,12 +152,12 @@ public class JackpotAndCoinflipTests
         game.Tap("JackpotText");
         game.Tap("JackpotButton");
         game.Tap("JackpotAddButton");
-        Assert.Equal(new[] { "Desert Eagle" }, Shown(game, Jackpot(game).JackpotContractInventory));
+        Assert.Equal(new[] { "Desert Eagle" }, Shown(Jackpot(game).JackpotContractInventory));
         game.Tap("JackpotButtonLeft");
         game.Tap("JackpotCoinflipButton");
         game.Tap("CoinflipButton");
         game.Tap("CoinflipCreateButton");
-        Assert.Equal(new[] { "Desert Eagle" }, Shown(game, Coinflip(game).coinflipInventory));
+        Assert.Equal(new[] { "Desert Eagle" }, Shown(Coinflip(game).coinflipInventory));
 
         // Nor do the bots bring any: not the coinflip offers, not the skins they add to a pot.
         List<Weapon> weapons = game.Weapons;
@@ -212,7 +212,7 @@ public class JackpotAndCoinflipTests
     }
 
     // The weapon names on the active tiles of a skin list.
-    static string[] Shown(Play game, GameObject tiles) =>
+    static string[] Shown(GameObject tiles) =>
         tiles.GetComponentsInChildren<TextMesh>().Where(t => t.name == "itemName").Select(t => t.text).ToArray();
 
     static void WaitFor(Play game, Func<bool> done)
