@@ -688,28 +688,28 @@ public partial class touchHandler : MonoBehaviour
     public void c_CreateOffer(int id)
     {
         c_CflipWeapons[id].Clear();
-        int chances = UnityEngine.Random.Range(0, 5);
+        int priceRange = UnityEngine.Random.Range(0, 5);
         c_CflipPlayers[id] = new CoinflipOffer(UnityEngine.Random.Range(0, 1135), UnityEngine.Random.Range(1, 87), UnityEngine.Random.Range(1, 11));
         for (int i = 0; i < c_CflipPlayers[id].PItems; i++)
         {
-            int id2 = UnityEngine.Random.Range(0, pricez.PricesDatabase.Count);
+            int weaponId = UnityEngine.Random.Range(0, pricez.PricesDatabase.Count);
             int quality = UnityEngine.Random.Range(0, 5);
             do
             {
                 do
                 {
-                    id2 = UnityEngine.Random.Range(0, pricez.PricesDatabase.Count);
-                } while (!jackpotScript.JackpotCheckSkin(id2));
+                    weaponId = UnityEngine.Random.Range(0, pricez.PricesDatabase.Count);
+                } while (!jackpotScript.JackpotCheckSkin(weaponId));
                 if (UnityEngine.Random.Range(0, 100) < 20)
                 {
                     quality = UnityEngine.Random.Range(0, 5) + 5;
                 }
-                if (quality >= 5 && pricez.PricesDatabase[id2].p_price[quality] <= 0.0)
+                if (quality >= 5 && pricez.PricesDatabase[weaponId].p_price[quality] <= 0.0)
                 {
                     quality -= 5;
                 }
-            } while (pricez.PricesDatabase[id2].p_price[quality] <= (double)c_PricesRange[chances, 0] || pricez.PricesDatabase[id2].p_price[quality] >= c_PricesRange[chances, 1]);
-            c_CflipWeapons[id].Add(new CoinflipWeapon(id2, quality));
+            } while (pricez.PricesDatabase[weaponId].p_price[quality] <= c_PricesRange[priceRange, 0] || pricez.PricesDatabase[weaponId].p_price[quality] >= c_PricesRange[priceRange, 1]);
+            c_CflipWeapons[id].Add(new CoinflipWeapon(weaponId, quality));
         }
     }
 
